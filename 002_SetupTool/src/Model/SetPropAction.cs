@@ -1,0 +1,16 @@
+using Translator;
+
+namespace SetupTool.Model
+{
+    /// <summary>
+    /// Action that sets one controller parameter, sent with the SetPro command kind.
+    /// </summary>
+    public sealed class SetPropAction : MoveAction
+    {
+        public EvneDor.ParaType setPara;
+        public SetPropAction(EvneDor.ParaType ox) : base(CmmProcType.SetPro)
+        {
+            setPara = ox;
+        }
+    }
+}

@@ -11,6 +11,6 @@ namespace EvneDor
     using int8 = SByte;
     using uint8 = Byte;
 
-    using Count = uint32;
-    using AxisNumber = int8;
+    using Count = UInt32;
+    using AxisNumber = SByte;
 }

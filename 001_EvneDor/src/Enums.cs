@@ -11,8 +11,8 @@ namespace EvneDor
     using int8 = SByte;
     using uint8 = Byte;
 
-    using Count = uint32;
-    using AxisNumber = int8;
+    using Count = UInt32;
+    using AxisNumber = SByte;
 
     //==============================================
     // 变量有效位
@@ -228,6 +228,8 @@ namespace EvneDor
         LN_XY  = 0x00,
         LN_XYZ = 0x01,
         LN_XYZA = 0x02,
+        eND = 0x03,
+        eRev = 0x04,
     }
 
     //==============================================

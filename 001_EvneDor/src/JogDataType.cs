@@ -1,4 +1,3 @@
-using sjf_sdk;
 using System;
 using System.Collections.Generic;
 

@@ -31,10 +31,11 @@ namespace EvneDor
             {
                 lock (write_lock)
                 {
+                    Directory.CreateDirectory(ExceptionFilePath);
                     // The name holds only the day of month, so a message on the 7th goes to
                     // Log_7.txt, or Work_7.txt, and is appended to whatever that file already
                     // contains.
-                    using (StreamWriter txtfile = new StreamWriter(ExceptionFilePath + "\\" + logFile + DateTime.Today.Day + ".txt", true))
+                    using (StreamWriter txtfile = new StreamWriter(Path.Combine(ExceptionFilePath, logFile + DateTime.Today.Day + ".txt"), true))
                     {
                         try
                         {

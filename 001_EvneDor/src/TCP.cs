@@ -8,6 +8,14 @@ using System.Timers;
 using System.Windows;
 using EvneDor;
 using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net.NetworkInformation;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Text.RegularExpressions;
 
 namespace EvneDor
 {
@@ -121,11 +129,12 @@ namespace EvneDor
             [DebuggerHidden]
             get
             {
-                return null;
+                return ipAddress;
             }
             [DebuggerHidden]
             set
             {
+                ipAddress = value;
             }
         }
 
@@ -137,7 +146,7 @@ namespace EvneDor
             [DebuggerHidden]
             get
             {
-                return null;
+                return Address;
             }
         }
 
@@ -149,11 +158,12 @@ namespace EvneDor
             [DebuggerHidden]
             get
             {
-                return default(ushort);
+                return portNumber;
             }
             [DebuggerHidden]
             set
             {
+                portNumber = value;
             }
         }
 
@@ -164,12 +174,28 @@ namespace EvneDor
         [DebuggerHidden]
         public TCP(string ip, string port)
         {
+            Address = ip;
+            Port = Convert.ToUInt16(port);
         }
 
         [DebuggerHidden]
         public bool Connect()
         {
-            return true;
+            try
+            {
+                socket = ConnectWithTimeout(new IPEndPoint(IPAddress.Parse(Address), Port), 3000);
+            }
+            catch (Exception ex)
+            {
+                connectException = ex;
+                socket = null;
+            }
+            connected = socket != null;
+            if (!connected)
+            {
+                Logs.ErrorLog("Connect " + Address + ":" + Port + " failed: " + connectException?.Message);
+            }
+            return connected;
         }
 
         /// <summary>
@@ -179,7 +205,19 @@ namespace EvneDor
         [DebuggerHidden]
         private Socket ConnectWithTimeout(IPEndPoint endPoint, int timeout)
         {
-            return null;
+            Socket client = new Socket(endPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+            connectDone.Reset();
+            connectSucceeded = false;
+            connectException = null;
+            client.BeginConnect(endPoint, OnConnectCallback, client);
+            if (!connectDone.WaitOne(timeout) || !connectSucceeded)
+            {
+                connectException ??= new TimeoutException("no answer within " + timeout + " ms");
+                client.Close();
+                return null;
+            }
+            client.NoDelay = true;
+            return client;
         }
 
         /// <summary>
@@ -189,11 +227,25 @@ namespace EvneDor
         [DebuggerHidden]
         private void OnConnectCallback(IAsyncResult result)
         {
+            try
+            {
+                ((Socket)result.AsyncState).EndConnect(result);
+                connectSucceeded = true;
+            }
+            catch (Exception ex)
+            {
+                connectException = ex;
+                connectSucceeded = false;
+            }
+            connectDone.Set();
         }
 
         [DebuggerHidden]
         public void DisConnect()
         {
+            socket?.Close();
+            socket = null;
+            connected = false;
         }
 
         /// <summary>
@@ -203,7 +255,41 @@ namespace EvneDor
         [DebuggerHidden]
         private int SendCommand(int code, byte[] data, List<byte[]> packets, ref byte[] response)
         {
-            return default(int);
+            lock (sendLock)
+            {
+                if (!connected || socket == null)
+                {
+                    return (int)Status_E.NET_CONNECT_ERROR;
+                }
+                int status = (int)Status_E.STATUS_OK;
+                foreach (byte[] packet in packets ?? new List<byte[]> { data })
+                {
+                    byte[] payload = packet ?? new byte[0];
+                    byte[] frame = new byte[headerSize + payload.Length];
+                    BitConverter.GetBytes(ConvertUInt(CombineWords(0, (ushort)code))).CopyTo(frame, headerOffset);
+                    BitConverter.GetBytes(ConvertUInt((uint)payload.Length)).CopyTo(frame, headerOffset + 4);
+                    payload.CopyTo(frame, headerSize);
+                    try
+                    {
+                        socket.Send(frame);
+                        lock (receiveLock)
+                        {
+                            status = ReceiveFrame(code, ref response);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Logs.ErrorLog("Command " + FormatCode(code) + ": " + ex.Message);
+                        status = (int)Status_E.NET_HARD_ERROR;
+                    }
+                    if (status != (int)Status_E.STATUS_OK)
+                    {
+                        Logs.ErrorLog("Command " + FormatCode(code) + " answered " + FormatCode(status) + ", sent " + BytesToHex(payload));
+                        break;
+                    }
+                }
+                return status;
+            }
         }
 
         /// <summary>
@@ -213,13 +299,49 @@ namespace EvneDor
         [DebuggerHidden]
         public int GetResponseLong(int code, int nums, byte[] datas, ref byte[] ret)
         {
-            return default(int);
+            lock (sendLock)
+            {
+                byte[] frame = null;
+                List<byte> joined = new List<byte>();
+                int status = SendCommand(code, datas, null, ref frame);
+                for (int n = 1; status == (int)Status_E.STATUS_OK; n++)
+                {
+                    joined.AddRange(frame);
+                    if (n >= nums)
+                    {
+                        ret = joined.ToArray();
+                        break;
+                    }
+                    lock (receiveLock)
+                    {
+                        status = ReceiveFrame(code, ref frame);
+                    }
+                }
+                return status;
+            }
         }
 
         [DebuggerHidden]
         public Status_E GetSystemInfo(ref SystemPara retPara)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0101, null, null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                string[] texts = BytesToString(r, 4, r.Length - 4).Split('\n');
+                SystemPara info = new SystemPara { AxisEnbale = ReadUInt32(r, 0, 4) };
+                int n = 0;
+                foreach (PropertyInfo property in typeof(SystemPara).GetProperties())
+                {
+                    if (property.PropertyType == typeof(string))
+                    {
+                        property.SetValue(info, texts[n++]);
+                    }
+                }
+                retPara = info;
+                SysInfo = info;
+            }
+            return s;
         }
 
         /// <summary>
@@ -230,7 +352,8 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E SetJogMotionPara(JogDebugDataSet_Pos jog_set)
         {
-            return default(Status_E);
+            double cmd_time = 0;
+            return SetJogMotionPara(jog_set, ref cmd_time);
         }
 
         /// <summary>
@@ -240,37 +363,72 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E SetJogMotionPara(JogDebugDataSet_Pos jog_set, ref double cmd_time)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0300, Pack(jog_set.collect_period, jog_set.target_location, jog_set.motion_vel, jog_set.motion_acc, jog_set.motion_jerk, jog_set.motion_delay, jog_set.enable_config ?? defaultEnableConfig), null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                cmd_time = BitConverter.ToDouble(r, 0);
+            }
+            return s;
         }
 
         [DebuggerHidden]
         public Status_E SetVelMotionPara(JogDebugDataSet_Pos jog_set)
         {
-            return default(Status_E);
+            return Send(0x0302, Pack(jog_set.collect_period, jog_set.target_location, jog_set.motion_vel, jog_set.motion_acc, jog_set.motion_jerk, jog_set.motion_delay, jog_set.enable_config ?? defaultEnableConfig));
         }
 
         [DebuggerHidden]
         public Status_E SetJogMotionPara(JogDebugDataSet_Cur jog_set)
         {
-            return default(Status_E);
+            return Send(0x0304, Pack(jog_set.collect_period, jog_set.CMD_current, jog_set.CMD_current_hold, jog_set.delay, jog_set.enable_config ?? defaultEnableConfig));
         }
 
         [DebuggerHidden]
         public Status_E SetJogMotionPara_Scan(JogDebugDataSet_Scan jog_set)
         {
-            return default(Status_E);
+            return Send(0x0306, Pack(jog_set.collect_period, new[] { jog_set.target_location_x, jog_set.target_location_y, jog_set.target_location_z, jog_set.target_location_u }, jog_set.motion_vel, jog_set.motion_acc, jog_set.motion_jerk, jog_set.motion_delay, jog_set.deflection, jog_set.enable_config ?? defaultEnableConfig));
         }
 
         [DebuggerHidden]
         public Status_E GetAxisMotionState(ushort axis, ref ushort state)
         {
-            return default(Status_E);
+            return Get(0x0308, Pack(axis), ref state);
         }
 
         [DebuggerHidden]
         public Status_E GetAxisMotionData(ushort axis, ref JogDataList jog_get)
         {
-            return default(Status_E);
+            byte[] head = null;
+            byte[] data = null;
+            Status_E s = (Status_E)SendCommand(0x030A, Pack(axis), null, ref head);
+            if (s == Status_E.STATUS_OK)
+            {
+                s = (Status_E)GetResponseLong(0x030C, ReadInt32(head, 0, 2), Pack(axis), ref data);
+            }
+            if (s != Status_E.STATUS_OK)
+            {
+                return s;
+            }
+            JogDataList record = new JogDataList { DataList = new List<JogDataType>(), axis = axis };
+            for (int at = 2, from = 0; at < head.Length; at += 6)
+            {
+                // Each channel: data_type, type_length, then the byte count of its samples.
+                JogDataType channel = new JogDataType(head[at], head[at + 1]);
+                int length = ReadInt32(head, at + 2, 4);
+                if (channel.data_type == 4)
+                {
+                    channel.Add(data.AsSpan(from, length).ToArray());
+                }
+                else
+                {
+                    channel.Add(BytesToString(data, from, length));
+                }
+                record.DataList.Add(channel);
+                from += length;
+            }
+            jog_get = record;
+            return s;
         }
 
         /// <summary>
@@ -280,14 +438,16 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E SetSystemPara(List<ParaType> valueList)
         {
-            return default(Status_E);
+            uint checkSum = 0;
+            byte[] r = null;
+            return (Status_E)SendCommand(0x0200, null, valueList.ConvertAll(p => BuildParaBytes(p, ref checkSum)), ref r);
         }
 
         [DebuggerHidden]
         [CLSCompliant(false)]
         public Status_E SetSystemPara(ParaType item)
         {
-            return default(Status_E);
+            return SetSystemPara(new List<ParaType> { item });
         }
 
         /// <summary>
@@ -298,21 +458,37 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E GetSystemPara(ref List<ParaType> valueList)
         {
-            return default(Status_E);
+            foreach (ParaType item in valueList)
+            {
+                ParaType value = item;
+                Status_E s = GetSystemPara(ref value);
+                if (s != Status_E.STATUS_OK)
+                {
+                    return s;
+                }
+            }
+            return Status_E.STATUS_OK;
         }
 
         [DebuggerHidden]
         [CLSCompliant(false)]
         public Status_E GetSystemPara(ref ParaType[] valueList)
         {
-            return default(Status_E);
+            List<ParaType> list = new List<ParaType>(valueList);
+            return GetSystemPara(ref list);
         }
 
         [DebuggerHidden]
         [CLSCompliant(false)]
         public Status_E GetSystemPara(ref ParaType value)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0201, Pack(CombineWords(value.Index, value.DataType)), null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                value.Values = r;
+            }
+            return s;
         }
 
         /// <summary>
@@ -322,7 +498,13 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E SaveSystemPara(List<ParaType> valueList, uint version)
         {
-            return default(Status_E);
+            uint checkSum = 0;
+            List<byte> block = new List<byte>();
+            foreach (ParaType item in valueList)
+            {
+                block.AddRange(BuildParaBytes(item, ref checkSum));
+            }
+            return Send(0x0204, Pack(version, (uint)valueList.Count, checkSum, block.ToArray()));
         }
 
         /// <summary>
@@ -332,7 +514,13 @@ namespace EvneDor
         [DebuggerHidden]
         private byte[] BuildParaBytes(ParaType tpPara, ref uint CheckSum)
         {
-            return null;
+            byte[] values = tpPara.Values ?? new byte[0];
+            byte[] bytes = Pack(CombineWords(tpPara.Index, tpPara.DataType), (ushort)values.Length, values);
+            foreach (byte b in bytes)
+            {
+                CheckSum += b;
+            }
+            return bytes;
         }
 
         /// <summary>
@@ -341,14 +529,27 @@ namespace EvneDor
         [DebuggerHidden]
         private uint CombineWords(ushort low_prt, ushort high_prt)
         {
-            return default(uint);
+            return low_prt | ShiftBits(high_prt, 16);
         }
 
         [DebuggerHidden]
         [CLSCompliant(false)]
         public Status_E GetAllSystemPara(ref List<ParaType> valueList)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0203, null, null, ref r);
+            if (s != Status_E.STATUS_OK)
+            {
+                return s;
+            }
+            List<ParaType> list = new List<ParaType>();
+            for (int at = 0; at < r.Length; at += 6 + list[list.Count - 1].Values.Length)
+            {
+                uint word = ReadUInt32(r, at, 4);
+                list.Add(new ParaType((ushort)word, (ushort)ShiftBits(word, -16)) { Values = r.AsSpan(at + 6, ReadInt32(r, at + 4, 2)).ToArray() });
+            }
+            valueList = list;
+            return s;
         }
 
         /// <summary>
@@ -357,77 +558,130 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E StopMotion(ushort start, ushort count)
         {
-            return default(Status_E);
+            return Send(0x030E, Pack(start, count));
         }
 
         [DebuggerHidden]
         public Status_E StartHomeMotion(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x0310, Pack(axis));
         }
 
         [DebuggerHidden]
         public Status_E GetAxisHomeState(ushort axis, ref ushort state)
         {
-            return default(Status_E);
+            return Get(0x0312, Pack(axis), ref state);
         }
 
         [DebuggerHidden]
         public Status_E GetAxisMotionPara(ushort axis, ushort count, ref AxisMotionPara AxisParas)
         {
-            return default(Status_E);
+            List<ushort> axes = new List<ushort>();
+            for (int n = 0; n < count; n++)
+            {
+                axes.Add((ushort)(axis + n));
+            }
+            return GetAxisMotionPara(axes, ref AxisParas);
         }
 
         [DebuggerHidden]
         public Status_E GetAxisMotionPara(List<ushort> axes, ref AxisMotionPara AxisParas)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0314, Pack(axes.ToArray()), null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                AxisParas = new AxisMotionPara { MaxVel = BitConverter.ToDouble(r, 0), MaxAcc = BitConverter.ToDouble(r, 8), MaxJerk = BitConverter.ToDouble(r, 16) };
+            }
+            return s;
         }
 
         [DebuggerHidden]
         public Status_E ReBoot()
         {
-            return default(Status_E);
+            return Send(0x0104, null);
         }
 
         [DebuggerHidden]
         public Status_E ServoCtrl(int servostate)
         {
-            return default(Status_E);
+            return Send(0x0316, Pack(servostate));
         }
 
         [Description("获取坐标系实时状态")]
         [DebuggerHidden]
         public Status_E GetCrdCurrentStatus()
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0318, null, null, ref r);
+            return s == Status_E.STATUS_OK ? (Status_E)BitConverter.ToUInt16(r, 0) : s;
         }
 
         [DebuggerHidden]
         [CLSCompliant(false)]
         public Status_E ResetSystemPara()
         {
-            return default(Status_E);
+            return Send(0x0206, null);
         }
 
         [DebuggerHidden]
         public Status_E PrintSystemInfo(ref string retstr)
         {
-            return default(Status_E);
+            SystemPara info = null;
+            Status_E s = GetSystemInfo(ref info);
+            if (s == Status_E.STATUS_OK)
+            {
+                retstr = string.Join(Environment.NewLine, typeof(SystemPara).GetProperties().Select(p => p.Name + ": " + p.GetValue(info)));
+            }
+            return s;
         }
 
         [DebuggerHidden]
         [CLSCompliant(false)]
         public Status_E SetCompensationData(List<CompensationData> compensate_data, ushort clearOffset)
         {
-            return default(Status_E);
+            List<byte> block = new List<byte>(Pack(clearOffset, (ushort)compensate_data.Count));
+            foreach (CompensationData table in compensate_data)
+            {
+                block.AddRange(Pack(table.data_type, (ushort)table.datas.Count));
+                foreach (ErrorModel point in table.datas)
+                {
+                    block.AddRange(Pack(point.distance, point.err));
+                }
+            }
+            byte[] r = null;
+            return (Status_E)SendCommand(0x0900, null, Packets(block.ToArray()), ref r);
         }
 
         [DebuggerHidden]
         [CLSCompliant(false)]
         public Status_E GetCompensationData(ref List<CompensationData> compensate_data, ref ushort clearOffset)
         {
-            return default(Status_E);
+            byte[] head = null;
+            byte[] data = null;
+            Status_E s = (Status_E)SendCommand(0x0903, null, null, ref head);
+            if (s == Status_E.STATUS_OK)
+            {
+                s = (Status_E)GetResponseLong(0x0901, BitConverter.ToUInt16(head, 0), null, ref data);
+            }
+            if (s != Status_E.STATUS_OK)
+            {
+                return s;
+            }
+            BinaryReader reader = new BinaryReader(new MemoryStream(data));
+            clearOffset = reader.ReadUInt16();
+            List<CompensationData> tables = new List<CompensationData>();
+            for (int count = reader.ReadUInt16(); tables.Count < count; )
+            {
+                CompensationData table = new CompensationData((CompensationType)reader.ReadUInt16());
+                for (int points = reader.ReadUInt16(); table.datas.Count < points; )
+                {
+                    table.datas.Add(new ErrorModel { distance = reader.ReadDouble(), err = reader.ReadDouble() });
+                }
+                tables.Add(table);
+            }
+            compensate_data = tables;
+            return s;
         }
 
         /// <summary>
@@ -437,27 +691,58 @@ namespace EvneDor
         [DebuggerHidden]
         public int Download_BootLoader(string file_dir)
         {
-            return default(int);
+            return Download(0x0904, file_dir);
         }
 
         [DebuggerHidden]
         public int Download_DSP_APP(string file_dir)
         {
-            return default(int);
+            return Download(0x0906, file_dir);
         }
 
         [DebuggerHidden]
         [Description("下载配置信息到运动控制器")]
         public Status_E LH_LoadSysConfig(string file_path)
         {
-            return default(Status_E);
+            List<ParaType> list = new List<ParaType>();
+            try
+            {
+                foreach (string line in File.ReadAllLines(file_path))
+                {
+                    string[] columns = line.Split('\t');
+                    ParaType item = new ParaType(ushort.Parse(columns[0]), ushort.Parse(columns[1]));
+                    item.Values = TextToValue((ConfigDataType)item.DataType, columns[2]);
+                    list.Add(item);
+                }
+            }
+            catch (Exception ex)
+            {
+                Logs.ErrorLog("LH_LoadSysConfig " + file_path + ": " + ex.Message);
+                return Status_E.STATUS_ERROR;
+            }
+            return SetSystemPara(list);
         }
 
         [Description("回读配置")]
         [DebuggerHidden]
         public Status_E LH_ReadSysConfig(string file_path)
         {
-            return default(Status_E);
+            List<ParaType> list = null;
+            Status_E s = GetAllSystemPara(ref list);
+            if (s != Status_E.STATUS_OK)
+            {
+                return s;
+            }
+            try
+            {
+                File.WriteAllLines(file_path, list.ConvertAll(p => p.Index + "\t" + p.DataType + "\t" + ValueToText((ConfigDataType)p.DataType, p.Values)));
+            }
+            catch (Exception ex)
+            {
+                Logs.ErrorLog("LH_ReadSysConfig " + file_path + ": " + ex.Message);
+                return Status_E.STATUS_ERROR;
+            }
+            return s;
         }
 
         [Description("轴使能打开")]
@@ -465,7 +750,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_AxisEnable(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x0400, Pack(axis));
         }
 
         [Description("轴使能关闭")]
@@ -473,7 +758,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_AxisDisable(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x0402, Pack(axis));
         }
 
         [Description("控制相应轴限位信号使能打开")]
@@ -481,7 +766,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_LmtsEnable(ushort axis, LimitType_E LimitType)
         {
-            return default(Status_E);
+            return Send(0x0404, Pack(axis, LimitType));
         }
 
         [Description("控制相应轴限位信号使能关闭")]
@@ -489,7 +774,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_LmtsDisable(ushort axis, LimitType_E LimitType)
         {
-            return default(Status_E);
+            return Send(0x0406, Pack(axis, LimitType));
         }
 
         [Description("设置运动控制器各轴限位开关有效电平")]
@@ -497,7 +782,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_LmtSns(ushort axis, LimitType_E LimitType, IoSense_E eIoSense)
         {
-            return default(Status_E);
+            return Send(0x0408, Pack(axis, LimitType, eIoSense));
         }
 
         [Description("设置运动控制器Home输入开关的有效电平")]
@@ -505,7 +790,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_HomeInputSns(ushort axis, IoSense_E eIoSense)
         {
-            return default(Status_E);
+            return Send(0x040A, Pack(axis, eIoSense));
         }
 
         [Description("设置控制轴的编码器当量变换值")]
@@ -513,7 +798,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetEncScale(ushort axis, double dfScale)
         {
-            return default(Status_E);
+            return Send(0x040C, Pack(axis, dfScale));
         }
 
         [Description("设置控制轴的脉冲当量变换值")]
@@ -521,7 +806,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetPulseScale(ushort axis, double dfScale)
         {
-            return default(Status_E);
+            return Send(0x040E, Pack(axis, dfScale));
         }
 
         [CLSCompliant(false)]
@@ -529,7 +814,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetCtrlMode(ushort axis, CtrlTypeMode_E eCtrlTypeMode)
         {
-            return default(Status_E);
+            return Send(0x0410, Pack(axis, eCtrlTypeMode));
         }
 
         [CLSCompliant(false)]
@@ -537,7 +822,7 @@ namespace EvneDor
         [Description("设置脉冲输出通道的脉冲输出模式")]
         public Status_E LH_SetPulseMode(ushort axis, PulseType_E ePulseType)
         {
-            return default(Status_E);
+            return Send(0x0412, Pack(axis, ePulseType));
         }
 
         [Description("设置轴的计数方式")]
@@ -545,7 +830,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetCountSrc(ushort axis, SrcSwitch_E eSrcSwitch)
         {
-            return default(Status_E);
+            return Send(0x0414, Pack(axis, eSrcSwitch));
         }
 
         [Description("设置轴脉冲输出是否反相")]
@@ -553,7 +838,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetPulseOpp(ushort axis, PulseDirOpp_E ePulseDirOpp)
         {
-            return default(Status_E);
+            return Send(0x0416, Pack(axis, ePulseDirOpp));
         }
 
         [CLSCompliant(false)]
@@ -561,7 +846,7 @@ namespace EvneDor
         [Description("设置轴编码器的计数方向")]
         public Status_E LH_SetEncSns(ushort axis, EncDirOpp_E eEncDirOpp)
         {
-            return default(Status_E);
+            return Send(0x0418, Pack(axis, eEncDirOpp));
         }
 
         [Description("设置轴编码器的倍频方式")]
@@ -569,7 +854,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetEncScaleType(ushort axis, EncScaleType_E eEncScaleType)
         {
-            return default(Status_E);
+            return Send(0x041A, Pack(axis, eEncScaleType));
         }
 
         [Description("设置轴位置误差报警范围")]
@@ -577,7 +862,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetPosErrAlarmScope(ushort axis, float fError)
         {
-            return default(Status_E);
+            return Send(0x0420, Pack(axis, fError));
         }
 
         [Description("获取轴位置误差报警范围")]
@@ -585,7 +870,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetPosErrAlarmScope(ushort axis, ref float fError)
         {
-            return default(Status_E);
+            return Get(0x0421, Pack(axis), ref fError);
         }
 
         [Description("设置轴位置误差警告范围")]
@@ -593,7 +878,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetPosErrWarnScope(ushort axis, float fError)
         {
-            return default(Status_E);
+            return Send(0x0422, Pack(axis, fError));
         }
 
         [Description("获取轴位置误差警告范围")]
@@ -601,7 +886,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetPosErrWarnScope(ushort axis, ref float fError)
         {
-            return default(Status_E);
+            return Get(0x0423, Pack(axis), ref fError);
         }
 
         [Description("设置轴位置误差跟踪窗口值")]
@@ -609,7 +894,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetPosFollowValue(ushort axis, float fError)
         {
-            return default(Status_E);
+            return Send(0x0424, Pack(axis, fError));
         }
 
         [CLSCompliant(false)]
@@ -617,7 +902,7 @@ namespace EvneDor
         [Description("获取轴位置误差跟踪窗口值")]
         public Status_E LH_GetPosFollowValue(ushort axis, ref float fError)
         {
-            return default(Status_E);
+            return Get(0x0425, Pack(axis), ref fError);
         }
 
         [DebuggerHidden]
@@ -625,7 +910,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetVelFollowValue(ushort axis, float fError)
         {
-            return default(Status_E);
+            return Send(0x0426, Pack(axis, fError));
         }
 
         [Description("获取轴速度误差跟踪窗口值")]
@@ -633,7 +918,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetVelFollowValue(ushort axis, ref float fError)
         {
-            return default(Status_E);
+            return Get(0x0427, Pack(axis), ref fError);
         }
 
         [DebuggerHidden]
@@ -641,7 +926,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetProfStopDec(double decAbruptStop)
         {
-            return default(Status_E);
+            return Send(0x0430, Pack(decAbruptStop));
         }
 
         [DebuggerHidden]
@@ -649,7 +934,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetProfStopDec(ref double decAbruptStop)
         {
-            return default(Status_E);
+            return Get(0x0431, null, ref decAbruptStop);
         }
 
         [DebuggerHidden]
@@ -657,7 +942,7 @@ namespace EvneDor
         [Description("设置单轴软件停止减速度")]
         public Status_E LH_SetAxisStopDec(ushort axis, double decAbruptStop)
         {
-            return default(Status_E);
+            return Send(0x0432, Pack(axis, decAbruptStop));
         }
 
         [Description("读取单轴软件停止减速度")]
@@ -665,7 +950,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetAxisStopDec(ushort axis, ref double decAbruptStop)
         {
-            return default(Status_E);
+            return Get(0x0433, Pack(axis), ref decAbruptStop);
         }
 
         [DebuggerHidden]
@@ -673,7 +958,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetGpiSns(ushort Ionum, uint senseMask)
         {
-            return default(Status_E);
+            return Send(0x041C, Pack(Ionum, senseMask));
         }
 
         [DebuggerHidden]
@@ -681,7 +966,7 @@ namespace EvneDor
         [Description("获取运动控制器数字量输入的有效电平")]
         public Status_E LH_GetGpiSns(ushort Ionum, ref uint senseMask)
         {
-            return default(Status_E);
+            return Get(0x041D, Pack(Ionum), ref senseMask);
         }
 
         [CLSCompliant(false)]
@@ -689,7 +974,7 @@ namespace EvneDor
         [Description("设置轴电流环Adc滤波时间（us）")]
         public Status_E LH_SetEleLoopAdcFilter(ushort axis, ushort FilterTimer)
         {
-            return default(Status_E);
+            return Send(0x0428, Pack(axis, FilterTimer));
         }
 
         [DebuggerHidden]
@@ -697,7 +982,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetEleLoopAdcFilter(ushort axis, ref ushort FilterTimer)
         {
-            return default(Status_E);
+            return Get(0x0429, Pack(axis), ref FilterTimer);
         }
 
         [DebuggerHidden]
@@ -705,7 +990,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetVelLoopAdcFilter(ushort axis, ushort FilterTimer)
         {
-            return default(Status_E);
+            return Send(0x042A, Pack(axis, FilterTimer));
         }
 
         [Description("读取轴速度环Adc滤波时间（us）")]
@@ -713,7 +998,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetVelLoopAdcFilter(ushort axis, ref ushort FilterTimer)
         {
-            return default(Status_E);
+            return Get(0x042B, Pack(axis), ref FilterTimer);
         }
 
         [Description("设置通用Adc滤波时间参数（us）")]
@@ -721,7 +1006,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetGpAdcFilter(ushort adc, ushort FilterTimerUs)
         {
-            return default(Status_E);
+            return Send(0x042C, Pack(adc, FilterTimerUs));
         }
 
         [CLSCompliant(false)]
@@ -729,7 +1014,7 @@ namespace EvneDor
         [Description("获取通用Adc滤波时间参数（us）")]
         public Status_E LH_GetGpAdcFilter(ushort adc, ref ushort FilterTimerUs)
         {
-            return default(Status_E);
+            return Get(0x042D, Pack(adc), ref FilterTimerUs);
         }
 
         [Description("设置轴软限位使能")]
@@ -737,7 +1022,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetSoftLimitEnable(ushort axis, LimitType_E eLimitType)
         {
-            return default(Status_E);
+            return Send(0x0438, Pack(axis, eLimitType));
         }
 
         [Description("设置轴软限位不使能")]
@@ -745,7 +1030,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetSoftLimitDisable(ushort axis, LimitType_E eLimitType)
         {
-            return default(Status_E);
+            return Send(0x043A, Pack(axis, eLimitType));
         }
 
         [Description("设置轴软限位坐标位置（mm）")]
@@ -753,7 +1038,12 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetSoftLimitPos(ushort axis, LimitType_E eLimitType, double dfLimitPosMm)
         {
-            return default(Status_E);
+            if (eLimitType == LimitType_E.Both)
+            {
+                Status_E s = LH_SetSoftLimitPos(axis, LimitType_E.Positive, dfLimitPosMm);
+                return s != Status_E.STATUS_OK ? s : LH_SetSoftLimitPos(axis, LimitType_E.Negative, dfLimitPosMm);
+            }
+            return Send(0x043C, Pack(axis, eLimitType, dfLimitPosMm));
         }
 
         /// <summary>
@@ -765,7 +1055,17 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetSoftLimitPos(ushort axis, LimitType_E eLimitType, ref double[] dfLimitPosMm)
         {
-            return default(Status_E);
+            double[] limits = new double[eLimitType == LimitType_E.Both ? 2 : 1];
+            for (int n = 0; n < limits.Length; n++)
+            {
+                Status_E s = Get(0x043D, Pack(axis, eLimitType == LimitType_E.Both ? (LimitType_E)n : eLimitType), ref limits[n]);
+                if (s != Status_E.STATUS_OK)
+                {
+                    return s;
+                }
+            }
+            dfLimitPosMm = limits;
+            return Status_E.STATUS_OK;
         }
 
         [DebuggerHidden]
@@ -773,7 +1073,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_ZeroPos(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x0440, Pack(axis));
         }
 
         [CLSCompliant(false)]
@@ -781,7 +1081,20 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetAxisSts(ushort axis, ref AxisStatus_U tpAxisStatus)
         {
-            return default(Status_E);
+            uint flags = 0;
+            Status_E s = Get(0x0441, Pack(axis), ref flags);
+            if (s == Status_E.STATUS_OK)
+            {
+                // One bit a flag, bit 0 for the first field of AxisStatus_U.
+                AxisStatus_U status = new AxisStatus_U();
+                FieldInfo[] fields = typeof(AxisStatus_U).GetFields();
+                for (int n = 0; n < fields.Length; n++)
+                {
+                    fields[n].SetValue(status, (flags & ShiftBits(1, n)) != 0);
+                }
+                tpAxisStatus = status;
+            }
+            return s;
         }
 
         [Description("清除驱动器报警标志、跟随误差越限标志、限位触发标志")]
@@ -789,7 +1102,13 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_ClrAxisSts(ushort axis, AxisStatus_U tAxisStatus)
         {
-            return default(Status_E);
+            uint flags = 0;
+            FieldInfo[] fields = typeof(AxisStatus_U).GetFields();
+            for (int n = 0; n < fields.Length; n++)
+            {
+                flags |= (bool)fields[n].GetValue(tAxisStatus) ? ShiftBits(1, n) : 0;
+            }
+            return Send(0x0442, Pack(axis, flags));
         }
 
         [Description("设置轴运动模式")]
@@ -797,7 +1116,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetAxisMode(ushort axis, AxisExeMode_E eAxisExeMode)
         {
-            return default(Status_E);
+            return Send(0x0444, Pack(axis, eAxisExeMode));
         }
 
         [CLSCompliant(false)]
@@ -805,7 +1124,13 @@ namespace EvneDor
         [Description("读取轴运动模式")]
         public Status_E LH_GetAxisMode(ushort axis, ref AxisExeMode_E eAxisExeMode)
         {
-            return default(Status_E);
+            ushort mode = 0;
+            Status_E s = Get(0x0445, Pack(axis), ref mode);
+            if (s == Status_E.STATUS_OK)
+            {
+                eAxisExeMode = (AxisExeMode_E)mode;
+            }
+            return s;
         }
 
         /// <summary>
@@ -817,7 +1142,7 @@ namespace EvneDor
         [Description("读取 profile规划位置(mm)")]
         public Status_E LH_GetAxisPrfPos(ushort axisIndex, ref double[] dfpPos, ushort count = 1)
         {
-            return default(Status_E);
+            return GetArray(0x0447, Pack(axisIndex, count), ref dfpPos);
         }
 
         [CLSCompliant(false)]
@@ -825,7 +1150,7 @@ namespace EvneDor
         [Description("读取 profile规划速度(mm/s)")]
         public Status_E LH_GetAxisPrfVel(ushort axisIndex, ref double[] dfpVel, ushort count = 1)
         {
-            return default(Status_E);
+            return GetArray(0x0449, Pack(axisIndex, count), ref dfpVel);
         }
 
         [Description("读取 profile规划速度(mm/s2)")]
@@ -833,7 +1158,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetAxisPrfAcc(ushort axisIndex, ref double[] dfpAcc, ushort count = 1)
         {
-            return default(Status_E);
+            return GetArray(0x044B, Pack(axisIndex, count), ref dfpAcc);
         }
 
         /// <summary>
@@ -845,7 +1170,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_AxisStop(ushort axisIndex, ushort count = 1)
         {
-            return default(Status_E);
+            return Send(0x0434, Pack(axisIndex, count));
         }
 
         [DebuggerHidden]
@@ -853,7 +1178,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_EMGStop(ushort axisIndex, ushort count = 1)
         {
-            return default(Status_E);
+            return Send(0x0436, Pack(axisIndex, count));
         }
 
         [DebuggerHidden]
@@ -861,7 +1186,7 @@ namespace EvneDor
         [Description("设置轴为点位运动模式")]
         public Status_E LH_SetTrapMode(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x0500, Pack(axis));
         }
 
         [Description("设置点位运动模式下的运动参数")]
@@ -869,7 +1194,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetTrapPrm(ushort axis, TrapPrm_T tTrapPrm)
         {
-            return default(Status_E);
+            return Send(0x0502, Pack(axis, tTrapPrm.dfVel, tTrapPrm.dfAcc, tTrapPrm.dfSmoothTimerMs));
         }
 
         [Description("获取点位运动模式下的运动参数")]
@@ -877,7 +1202,13 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetTrapPrm(ushort axis, ref TrapPrm_T tpTrapPrm)
         {
-            return default(Status_E);
+            double[] values = null;
+            Status_E s = GetArray(0x0503, Pack(axis), ref values);
+            if (s == Status_E.STATUS_OK)
+            {
+                tpTrapPrm = new TrapPrm_T { dfVel = values[0], dfAcc = values[1], dfSmoothTimerMs = values[2] };
+            }
+            return s;
         }
 
         [Description("设置点动运动轴目标位置，可选相对或绝对位置")]
@@ -885,7 +1216,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetTrapPos(ushort axis, PosFlag_E ePosFlag, double dfPos)
         {
-            return default(Status_E);
+            return Send(0x0504, Pack(axis, ePosFlag, dfPos));
         }
 
         [CLSCompliant(false)]
@@ -893,7 +1224,7 @@ namespace EvneDor
         [Description("获取点动运动轴目标位置，只获取绝对位置")]
         public Status_E LH_GetTrapPos(ushort axis, ref double dfpPos)
         {
-            return default(Status_E);
+            return Get(0x0505, Pack(axis), ref dfpPos);
         }
 
         [Description("设置合成轴的目标速度")]
@@ -901,7 +1232,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetTrapVel(ushort axis, double dfVel)
         {
-            return default(Status_E);
+            return Send(0x0506, Pack(axis, dfVel));
         }
 
         [DebuggerHidden]
@@ -909,7 +1240,7 @@ namespace EvneDor
         [Description("读取合成轴的目标速度")]
         public Status_E LH_GetTrapVel(ushort axis, ref double dfpVel)
         {
-            return default(Status_E);
+            return Get(0x0507, Pack(axis), ref dfpVel);
         }
 
         [DebuggerHidden]
@@ -917,7 +1248,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_StartTrapMove(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x0508, Pack(axis));
         }
 
         [DebuggerHidden]
@@ -925,7 +1256,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetJogMode(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x050A, Pack(axis));
         }
 
         [CLSCompliant(false)]
@@ -933,7 +1264,7 @@ namespace EvneDor
         [Description("设置Jog运动模式下的运动参数")]
         public Status_E LH_SetJogPrm(ushort axis, JogPrm_T tJogPrm)
         {
-            return default(Status_E);
+            return Send(0x050C, Pack(axis, tJogPrm.dfVel, tJogPrm.dfAcc, tJogPrm.dfSmoothTimerMs));
         }
 
         [DebuggerHidden]
@@ -941,7 +1272,13 @@ namespace EvneDor
         [Description("获取Jog运动模式下的运动参数")]
         public Status_E LH_GetJogPrm(ushort axis, ref JogPrm_T tpJogPrm)
         {
-            return default(Status_E);
+            double[] values = null;
+            Status_E s = GetArray(0x050D, Pack(axis), ref values);
+            if (s == Status_E.STATUS_OK)
+            {
+                tpJogPrm = new JogPrm_T { dfVel = values[0], dfAcc = values[1], dfSmoothTimerMs = values[2] };
+            }
+            return s;
         }
 
         [CLSCompliant(false)]
@@ -949,7 +1286,7 @@ namespace EvneDor
         [Description("设置指定轴Jog运动目标速度(mm/s)")]
         public Status_E LH_SetJogVel(ushort axis, double dfVel)
         {
-            return default(Status_E);
+            return Send(0x050E, Pack(axis, dfVel));
         }
 
         [Description("获取指定轴Jog运动目标速度(mm/s)")]
@@ -957,7 +1294,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetJogVel(ushort axis, ref double dfVel)
         {
-            return default(Status_E);
+            return Get(0x050F, Pack(axis), ref dfVel);
         }
 
         [DebuggerHidden]
@@ -965,7 +1302,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetJogPos(ushort axis, PosFlag_E ePosFlag, double dfPos)
         {
-            return default(Status_E);
+            return Send(0x0510, Pack(axis, ePosFlag, dfPos));
         }
 
         [CLSCompliant(false)]
@@ -973,7 +1310,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetJogPos(ushort axis, ref double dfPos)
         {
-            return default(Status_E);
+            return Get(0x0511, Pack(axis), ref dfPos);
         }
 
         [CLSCompliant(false)]
@@ -981,7 +1318,7 @@ namespace EvneDor
         [Description("启动轴Jog运动")]
         public Status_E LH_StartJogMove(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x0512, Pack(axis));
         }
 
         [Description("设置对应轴的Home运动模式")]
@@ -989,7 +1326,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetHomeMode(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x0514, Pack(axis));
         }
 
         [Description("设置对应轴的Home参数")]
@@ -997,7 +1334,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetHomePrm(ushort axis, HomePrm_T tHomePrm)
         {
-            return default(Status_E);
+            return Send(0x0516, Pack(axis, tHomePrm.eHomeMode, tHomePrm.eRunDir, tHomePrm.eIndexDir, tHomePrm.wRev, tHomePrm.dfHigVel, tHomePrm.dfLowVel, tHomePrm.dfMaxAcc, tHomePrm.dfOffsetMm, tHomePrm.dfSearchHomeDisMm, tHomePrm.dfSearchIndexDisMm, tHomePrm.dfEscapeDisMm));
         }
 
         [Description("获取对应轴的Home参数")]
@@ -1005,7 +1342,14 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetHomePrm(ushort axis, ref HomePrm_T tHomePrm)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0517, Pack(axis), null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                BinaryReader reader = new BinaryReader(new MemoryStream(r));
+                tHomePrm = new HomePrm_T { eHomeMode = (HomeMode_E)reader.ReadUInt16(), eRunDir = (Dir_E)reader.ReadUInt16(), eIndexDir = (Dir_E)reader.ReadUInt16(), wRev = reader.ReadUInt32(), dfHigVel = reader.ReadDouble(), dfLowVel = reader.ReadDouble(), dfMaxAcc = reader.ReadDouble(), dfOffsetMm = reader.ReadDouble(), dfSearchHomeDisMm = reader.ReadDouble(), dfSearchIndexDisMm = reader.ReadDouble(), dfEscapeDisMm = reader.ReadDouble() };
+            }
+            return s;
         }
 
         /// <summary>
@@ -1017,7 +1361,13 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetHomeStatus(ushort axis, ref Status_E tpStatus)
         {
-            return default(Status_E);
+            ushort state = 0;
+            Status_E s = Get(0x0519, Pack(axis), ref state);
+            if (s == Status_E.STATUS_OK)
+            {
+                tpStatus = (Status_E)state;
+            }
+            return s;
         }
 
         [CLSCompliant(false)]
@@ -1025,7 +1375,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_StartHomeMove(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x051A, Pack(axis));
         }
 
         [DebuggerHidden]
@@ -1033,7 +1383,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetCrdPrm(CrdPrm_T tCrdPrm)
         {
-            return default(Status_E);
+            return Send(0x0600, Pack(tCrdPrm.uCrdIndex, tCrdPrm.uDimension, tCrdPrm.uSetOriginFlag, tCrdPrm.uProfileMap, tCrdPrm.uRev, tCrdPrm.dfSynVelMax, tCrdPrm.dfSynAccMax, tCrdPrm.dfJTMs, tCrdPrm.dfSetOriginPos));
         }
 
         [DebuggerHidden]
@@ -1041,7 +1391,27 @@ namespace EvneDor
         [Description("查询坐标系参数")]
         public Status_E LH_GetCrdPrm(ref CrdPrm_T tCrdPrm)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0601, Pack(tCrdPrm.uCrdIndex), null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                BinaryReader reader = new BinaryReader(new MemoryStream(r));
+                CrdPrm_T prm = new CrdPrm_T { uCrdIndex = tCrdPrm.uCrdIndex, uDimension = reader.ReadUInt16(), uSetOriginFlag = reader.ReadUInt16() };
+                for (int n = 0; n < prm.uProfileMap.Length; n++)
+                {
+                    prm.uProfileMap[n] = reader.ReadUInt16();
+                }
+                prm.uRev[0] = reader.ReadUInt16();
+                prm.dfSynVelMax = reader.ReadDouble();
+                prm.dfSynAccMax = reader.ReadDouble();
+                prm.dfJTMs = reader.ReadDouble();
+                for (int n = 0; n < prm.dfSetOriginPos.Length; n++)
+                {
+                    prm.dfSetOriginPos[n] = reader.ReadDouble();
+                }
+                tCrdPrm = prm;
+            }
+            return s;
         }
 
         /// <summary>
@@ -1053,7 +1423,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_LnXY(PosFlag_E pos_e, double x, double y, double synVel, double synAcc, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x0610, Pack(pos_e, (ushort)0x3, x, y, synVel, synAcc, velEnd));
         }
 
         [DebuggerHidden]
@@ -1061,7 +1431,7 @@ namespace EvneDor
         [Description("三维直线插补")]
         public Status_E LH_LnXYZ(PosFlag_E pos_e, double x, double y, double z, double synVel, double synAcc, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x0612, Pack(pos_e, (ushort)0x7, x, y, z, synVel, synAcc, velEnd));
         }
 
         /// <summary>
@@ -1073,7 +1443,7 @@ namespace EvneDor
         [Description("四维直线插补")]
         public Status_E LH_LnXYZA(double x, double y, double z, double a, double synVel, double synAcc, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x0614, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0xF, x, y, z, a, synVel, synAcc, velEnd));
         }
 
         [Description("二维直线插补，且终点速度始终为 0")]
@@ -1081,7 +1451,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_LnXYG0(double x, double y, double synVel, double synAcc)
         {
-            return default(Status_E);
+            return Send(0x0616, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0x3, x, y, synVel, synAcc, 0.0));
         }
 
         [Description("三维直线插补，且终点速度始终为 0")]
@@ -1089,7 +1459,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_LnXYZG0(double x, double y, double z, double synVel, double synAcc)
         {
-            return default(Status_E);
+            return Send(0x0618, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0x7, x, y, z, synVel, synAcc, 0.0));
         }
 
         [DebuggerHidden]
@@ -1097,7 +1467,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_LnXYZAG0(double x, double y, double z, double a, double synVel, double synAcc)
         {
-            return default(Status_E);
+            return Send(0x061A, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0xF, x, y, z, a, synVel, synAcc, 0.0));
         }
 
         /// <summary>
@@ -1109,7 +1479,7 @@ namespace EvneDor
         [Description("XY 平面圆弧插补。以终点位置和半径为输入参数。")]
         public Status_E LH_ArcXYR(double x_start, double y_start, double x_end, double y_end, double radius, CircleDir_E eCircleDir, double synVel, double synAcc, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x061C, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0x3, x_end, y_end, synVel, synAcc, velEnd, eCircleDir, radius, x_start, y_start));
         }
 
         [DebuggerHidden]
@@ -1117,7 +1487,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_ArcXYC(double x_start, double y_start, double x_end, double y_end, double xCenter, double yCenter, CircleDir_E eCircleDir, double synVel, double synAcc, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x061E, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0x3, x_end, y_end, synVel, synAcc, velEnd, eCircleDir, xCenter, yCenter, x_start, y_start));
         }
 
         [CLSCompliant(false)]
@@ -1125,7 +1495,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_ArcYZR(double y_start, double z_start, double y_end, double z_end, double radius, CircleDir_E eCircleDir, double synVel, double synAcc, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x0620, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0x6, y_end, z_end, synVel, synAcc, velEnd, eCircleDir, radius, y_start, z_start));
         }
 
         [Description("YZ 平面圆弧插补。以终点位置和圆心位置为输入参数。")]
@@ -1133,7 +1503,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_ArcYZC(double y_start, double z_start, double y_end, double z_end, double yCenter, double zCenter, CircleDir_E eCircleDir, double synVel, double synAcc, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x0622, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0x6, y_end, z_end, synVel, synAcc, velEnd, eCircleDir, yCenter, zCenter, y_start, z_start));
         }
 
         [DebuggerHidden]
@@ -1141,7 +1511,7 @@ namespace EvneDor
         [Description("ZX 平面圆弧插补。以终点位置和半径为输入参数。")]
         public Status_E LH_ArcXZR(double x_start, double z_start, double x_end, double z_end, double radius, CircleDir_E eCircleDir, double synVel, double synAcc, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x0624, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0x5, x_end, z_end, synVel, synAcc, velEnd, eCircleDir, radius, x_start, z_start));
         }
 
         [DebuggerHidden]
@@ -1149,7 +1519,7 @@ namespace EvneDor
         [Description("ZX 平面圆弧插补。以终点位置和圆心位置为输入参数。")]
         public Status_E LH_ArcXZC(double x_start, double z_start, double x_end, double z_end, double xCenter, double zCenter, CircleDir_E eCircleDir, double synVel, double synAcc, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x0626, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0x5, x_end, z_end, synVel, synAcc, velEnd, eCircleDir, xCenter, zCenter, x_start, z_start));
         }
 
         /// <summary>
@@ -1161,7 +1531,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_ArcXYZ(double x_start, double y_start, double z_start, double x_mid, double y_mid, double z_mid, double x_end, double y_end, double z_end, double synVel, double synAcc, uint circleType, double velEnd = 0.0)
         {
-            return default(Status_E);
+            return Send(0x0628, Pack(PosFlag_E.ABSOLUTE_POS, (ushort)0x7, x_end, y_end, z_end, synVel, synAcc, velEnd, circleType, x_mid, y_mid, z_mid, x_start, y_start, z_start));
         }
 
         [DebuggerHidden]
@@ -1169,7 +1539,7 @@ namespace EvneDor
         [Description("缓存区内数字量 IO 输出设置指令")]
         public Status_E LH_BufGPIO(ushort IoIndex, OutIoHandle_E eOutIoHandle)
         {
-            return default(Status_E);
+            return Send(0x062A, Pack(IoIndex, eOutIoHandle));
         }
 
         /// <summary>
@@ -1181,7 +1551,7 @@ namespace EvneDor
         [Description("缓存区内延时设置指令")]
         public Status_E LH_BufDelayMs(ushort delayTime)
         {
-            return default(Status_E);
+            return Send(0x062C, Pack(delayTime));
         }
 
         /// <summary>
@@ -1192,7 +1562,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_BufDA(ushort chn, short daValue)
         {
-            return default(Status_E);
+            return Send(0x062E, Pack(chn, daValue));
         }
 
         /// <summary>
@@ -1203,14 +1573,21 @@ namespace EvneDor
         [Description("查询插补缓存区剩余空间")]
         public Status_E LH_GetCrdSpace(ref uint pSpaceDLL, ref uint pSpaceMotion)
         {
-            return default(Status_E);
+            uint[] space = null;
+            Status_E s = GetArray(0x0631, null, ref space);
+            if (s == Status_E.STATUS_OK)
+            {
+                pSpaceDLL = space[0];
+                pSpaceMotion = space[1];
+            }
+            return s;
         }
 
         [Description("清除插补缓存区内的插补数据")]
         [DebuggerHidden]
         public Status_E LH_CrdClear()
         {
-            return default(Status_E);
+            return Send(0x0632, null);
         }
 
         [Description("启动插补运动")]
@@ -1218,7 +1595,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_CrdStart()
         {
-            return default(Status_E);
+            return Send(0x0634, null);
         }
 
         /// <summary>
@@ -1230,7 +1607,13 @@ namespace EvneDor
         [Description("查询插补运动坐标系状态")]
         public Status_E LH_GetCrdStatus(ref Status_E epStatus)
         {
-            return default(Status_E);
+            ushort state = 0;
+            Status_E s = Get(0x0637, null, ref state);
+            if (s == Status_E.STATUS_OK)
+            {
+                epStatus = (Status_E)state;
+            }
+            return s;
         }
 
         [DebuggerHidden]
@@ -1238,7 +1621,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetOverride(double synVelRatio)
         {
-            return default(Status_E);
+            return Send(0x0638, Pack(synVelRatio));
         }
 
         [DebuggerHidden]
@@ -1246,7 +1629,7 @@ namespace EvneDor
         [Description("设置插补运动平滑停止、急停合成加速度")]
         public Status_E LH_SetCrdStopDec(double decAbruptStop)
         {
-            return default(Status_E);
+            return Send(0x063A, Pack(decAbruptStop));
         }
 
         [Description("查询插补运动平滑停止、急停合成加速度")]
@@ -1254,7 +1637,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetCrdStopDec(ref double pDecAbruptStop)
         {
-            return default(Status_E);
+            return Get(0x063B, null, ref pDecAbruptStop);
         }
 
         [DebuggerHidden]
@@ -1262,7 +1645,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetCrdVel(ref double pSynVel)
         {
-            return default(Status_E);
+            return Get(0x063D, null, ref pSynVel);
         }
 
         [Description("初始化插补前瞻缓存区")]
@@ -1270,7 +1653,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_InitLookAhead(LookAheadPrm_T tpheadPrm)
         {
-            return default(Status_E);
+            return Send(0x0604, Pack(tpheadPrm.wDataSum, tpheadPrm.wDataCount, tpheadPrm.dfVelMax, tpheadPrm.dfAccMax, tpheadPrm.dfJerk, tpheadPrm.trackError));
         }
 
         [Description("设置插补缓冲区的模式（静态模式或动态模式）")]
@@ -1278,7 +1661,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetCrdBufferMode(CrdBufMode_E eBufMode)
         {
-            return default(Status_E);
+            return Send(0x0602, Pack(eBufMode));
         }
 
         [CLSCompliant(false)]
@@ -1286,7 +1669,13 @@ namespace EvneDor
         [Description("获取插补缓冲区的模式（静态模式或动态模式")]
         public Status_E LH_GetCrdBufferMode(ref CrdBufMode_E eBufMode)
         {
-            return default(Status_E);
+            ushort mode = 0;
+            Status_E s = Get(0x0603, null, ref mode);
+            if (s == Status_E.STATUS_OK)
+            {
+                eBufMode = (CrdBufMode_E)mode;
+            }
+            return s;
         }
 
         [Description("探针采点运动指令")]
@@ -1294,7 +1683,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_TouchMove(double x, double y, double z, double synVel, double synAcc, double search_distance, double i, double j, double k)
         {
-            return default(Status_E);
+            return Send(0x0700, Pack(x, y, z, synVel, synAcc, search_distance, i, j, k));
         }
 
         [Description("置扫描运动状态为开始状态")]
@@ -1302,7 +1691,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetScanStartState()
         {
-            return default(Status_E);
+            return Send(0x070C, null);
         }
 
         [CLSCompliant(false)]
@@ -1310,7 +1699,7 @@ namespace EvneDor
         [Description("清除扫描采集的数据")]
         public Status_E LH_ClearScanData()
         {
-            return default(Status_E);
+            return Send(0x0710, null);
         }
 
         [CLSCompliant(false)]
@@ -1318,7 +1707,18 @@ namespace EvneDor
         [Description("回读当前扫描采集的数据")]
         public Status_E LH_GetScanData(List<ScanDataStruct> scanList)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x070F, null, null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                // Each point: three positions, three direction cosines (double) and three deflections (float).
+                BinaryReader reader = new BinaryReader(new MemoryStream(r));
+                while (reader.BaseStream.Position < r.Length)
+                {
+                    scanList.Add(new ScanDataStruct { posData = new[] { reader.ReadDouble(), reader.ReadDouble(), reader.ReadDouble() }, ijkData = new[] { reader.ReadDouble(), reader.ReadDouble(), reader.ReadDouble() }, deflectionData = new[] { reader.ReadSingle(), reader.ReadSingle(), reader.ReadSingle() } });
+                }
+            }
+            return s;
         }
 
         [CLSCompliant(false)]
@@ -1326,7 +1726,7 @@ namespace EvneDor
         [Description("扫描起点运动指令—插补运动")]
         public Status_E LH_InitScanState(ushort axes)
         {
-            return default(Status_E);
+            return Send(0x070A, Pack(axes));
         }
 
         [CLSCompliant(false)]
@@ -1334,7 +1734,7 @@ namespace EvneDor
         [Description("设置前瞻运动方式相关状态")]
         public Status_E LH_SetLookAheadType(ushort mask)
         {
-            return default(Status_E);
+            return Send(0x0606, Pack(mask));
         }
 
         [Description("手操器使能或屏蔽")]
@@ -1342,7 +1742,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetJoyStickFlag(ushort state)
         {
-            return default(Status_E);
+            return Send(0x0806, Pack(state));
         }
 
         [Description("获取手操器使能状态")]
@@ -1350,7 +1750,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetJoyStickFlag(ref ushort state)
         {
-            return default(Status_E);
+            return Get(0x0807, null, ref state);
         }
 
         [Description("探针计数模块状态字")]
@@ -1358,7 +1758,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_Get_Probe_State(ref ushort state)
         {
-            return default(Status_E);
+            return Get(0x0705, null, ref state);
         }
 
         [Description("运动模块状态字")]
@@ -1366,7 +1766,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_Get_Motion_State(ref ushort state)
         {
-            return default(Status_E);
+            return Get(0x0827, null, ref state);
         }
 
         [Description("轴状态字")]
@@ -1374,7 +1774,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_Get_Axis_State(ref ushort state)
         {
-            return default(Status_E);
+            return Get(0x0829, null, ref state);
         }
 
         /// <summary>
@@ -1386,7 +1786,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_Set_Light(ushort[] state)
         {
-            return default(Status_E);
+            return Send(0x0804, Pack(state));
         }
 
         [DebuggerHidden]
@@ -1394,7 +1794,7 @@ namespace EvneDor
         [Description("获取光源亮度")]
         public Status_E LH_Get_Light(ref ushort[] state)
         {
-            return default(Status_E);
+            return GetArray(0x0805, null, ref state);
         }
 
         [DebuggerHidden]
@@ -1402,7 +1802,7 @@ namespace EvneDor
         [Description("获取手操器的信息")]
         public Status_E LH_Get_JoyStick_Msg(ref ushort[] state)
         {
-            return default(Status_E);
+            return GetArray(0x0809, null, ref state);
         }
 
         [Description("测头使能或屏蔽")]
@@ -1410,7 +1810,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetProbeFlag(ushort state)
         {
-            return default(Status_E);
+            return Send(0x0702, Pack(state));
         }
 
         [DebuggerHidden]
@@ -1418,7 +1818,7 @@ namespace EvneDor
         [Description("获取测头使能状态")]
         public Status_E LH_GetProbeFlag(ref ushort state)
         {
-            return default(Status_E);
+            return Get(0x0703, null, ref state);
         }
 
         [CLSCompliant(false)]
@@ -1426,7 +1826,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetLastError(ref uint errID)
         {
-            return default(Status_E);
+            return Get(0x082D, null, ref errID);
         }
 
         [Description("清除运动报警")]
@@ -1434,7 +1834,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_ClearMotionAlarmState()
         {
-            return default(Status_E);
+            return Send(0x082E, null);
         }
 
         [Description("清除探针锁存可读标识")]
@@ -1442,7 +1842,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_ClearProbeState(uint probe)
         {
-            return default(Status_E);
+            return Send(0x0708, Pack(probe));
         }
 
         [DebuggerHidden]
@@ -1450,7 +1850,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetInputIoValue(ref uint inputvalue)
         {
-            return default(Status_E);
+            return Get(0x0801, null, ref inputvalue);
         }
 
         [Description("读取输出的电平")]
@@ -1458,7 +1858,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetOutputIoValue(uint io_bits, ref uint outputvalue)
         {
-            return default(Status_E);
+            return Get(0x0803, Pack(io_bits), ref outputvalue);
         }
 
         [Description("设置输出的电平")]
@@ -1466,7 +1866,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetOutputIoValue(uint io_bits, uint outputvalue)
         {
-            return default(Status_E);
+            return Send(0x0802, Pack(io_bits, outputvalue));
         }
 
         [Description("获取当前实时温度值")]
@@ -1474,7 +1874,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_Get_Cur_Temp_Value(ref float[] Temp_vals)
         {
-            return default(Status_E);
+            return GetArray(0x080B, null, ref Temp_vals);
         }
 
         [Description("获取温度补偿后的实时位置")]
@@ -1482,7 +1882,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_Get_Temp_Repair_Scale(ref double[] pos_vals)
         {
-            return default(Status_E);
+            return GetArray(0x080D, null, ref pos_vals);
         }
 
         [Description("获取探针计数模块状态字")]
@@ -1490,7 +1890,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_Get_Probe_State_ForLH(ref uint probe_state)
         {
-            return default(Status_E);
+            return Get(0x0707, null, ref probe_state);
         }
 
         [Description("获取运动模块状态字")]
@@ -1498,7 +1898,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_Get_Motion_State_ForLH(ref uint motion_state)
         {
-            return default(Status_E);
+            return Get(0x082B, null, ref motion_state);
         }
 
         [Description("指定当前机械坐标")]
@@ -1506,7 +1906,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetAxesScale(ushort axis, double valSet)
         {
-            return default(Status_E);
+            return Send(0x080E, Pack(axis, valSet));
         }
 
         [CLSCompliant(false)]
@@ -1514,7 +1914,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetAxesScale(ushort axis, ref double valGet)
         {
-            return default(Status_E);
+            return Get(0x080F, Pack(axis), ref valGet);
         }
 
         [Description("设置测座A、B角目标位置")]
@@ -1522,7 +1922,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetMeaAxisPos(ushort selectAB, ushort[] valSet)
         {
-            return default(Status_E);
+            return Send(0x0812, Pack(selectAB, valSet));
         }
 
         [Description("获取测座A、B角当前位置")]
@@ -1530,7 +1930,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetMeaAxisPos(ref ushort[] valGet)
         {
-            return default(Status_E);
+            return GetArray(0x0813, null, ref valGet);
         }
 
         [CLSCompliant(false)]
@@ -1538,7 +1938,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetMeaCmd(ushort functionchoose)
         {
-            return default(Status_E);
+            return Send(0x0814, Pack(functionchoose));
         }
 
         [DebuggerHidden]
@@ -1546,7 +1946,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_ClearHomeFinishFlagCmd(ushort axis)
         {
-            return default(Status_E);
+            return Send(0x051C, Pack(axis));
         }
 
         [DebuggerHidden]
@@ -1554,7 +1954,7 @@ namespace EvneDor
         [Description("设置轴测针偏置")]
         public Status_E LH_SetAxisProbeOffset(ushort axis, double offset)
         {
-            return default(Status_E);
+            return Send(0x0810, Pack(axis, offset));
         }
 
         [Description("获取轴测针偏置")]
@@ -1562,7 +1962,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_GetAxisProbeOffset(ushort axis, ref double offset)
         {
-            return default(Status_E);
+            return Get(0x0811, Pack(axis), ref offset);
         }
 
         /// <summary>
@@ -1574,7 +1974,13 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetFpgaRegValue(ConfigDataType type, ushort addr, ref object value)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0817, Pack(type, addr), null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                value = ParaValue(type, r);
+            }
+            return s;
         }
 
         /// <summary>
@@ -1586,7 +1992,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SetAxesCompareCmd(ushort axes, double[] pos)
         {
-            return default(Status_E);
+            return Send(0x0714, Pack(axes, pos));
         }
 
         /// <summary>
@@ -1597,7 +2003,15 @@ namespace EvneDor
         [Description("获取轴位置比较捕获的坐标数据")]
         public Status_E LH_GetAxesCompareData(ref ushort nums, ref ushort axes, ref double[] pos)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(0x0717, null, null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                nums = BitConverter.ToUInt16(r, 0);
+                axes = BitConverter.ToUInt16(r, 2);
+                pos = MemoryMarshal.Cast<byte, double>(r.AsSpan(4)).ToArray();
+            }
+            return s;
         }
 
         [DebuggerHidden]
@@ -1605,7 +2019,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_ClearAxesCompareState()
         {
-            return default(Status_E);
+            return Send(0x0718, null);
         }
 
         [DebuggerHidden]
@@ -1613,7 +2027,7 @@ namespace EvneDor
         [Description("清除当前脉冲及光栅尺计数")]
         public Status_E LH_ClearPulseAndEncoderCount(ushort axesMask)
         {
-            return default(Status_E);
+            return Send(0x071A, Pack(axesMask));
         }
 
         [DebuggerHidden]
@@ -1621,7 +2035,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetSC80CurData(ref double[] sc80_Data)
         {
-            return default(Status_E);
+            return GetArray(0x0713, null, ref sc80_Data);
         }
 
         [CLSCompliant(false)]
@@ -1629,7 +2043,7 @@ namespace EvneDor
         [Description("打印DSP状态信息")]
         public Status_E LH_GetDSPState()
         {
-            return default(Status_E);
+            return Send(0x0102, null);
         }
 
         [Description("初始化串口缓存--含接受与发送缓存")]
@@ -1637,7 +2051,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_InitUserUartBuffer(ushort Mask)
         {
-            return default(Status_E);
+            return Send(0x0818, Pack(Mask));
         }
 
         /// <summary>
@@ -1648,7 +2062,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_SendUserUart(ushort initMask, byte[] serialBytes)
         {
-            return default(Status_E);
+            return Send(0x081A, Pack(initMask, serialBytes));
         }
 
         [Description("获取当前通用串口缓存内容")]
@@ -1656,7 +2070,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetUserUartBuffer(ref byte[] serialBytes)
         {
-            return default(Status_E);
+            return GetArray(0x081D, null, ref serialBytes);
         }
 
         [Description("设置轴回零标识")]
@@ -1664,7 +2078,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetAxisHomeFlag(ushort axisMask, ushort homeMask)
         {
-            return default(Status_E);
+            return Send(0x051E, Pack(axisMask, homeMask));
         }
 
         [DebuggerHidden]
@@ -1672,7 +2086,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_SetEncryptInfo(string encrypt_info)
         {
-            return default(Status_E);
+            return Send(0x081E, StringToBytes(encrypt_info));
         }
 
         [DebuggerHidden]
@@ -1680,7 +2094,13 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_GetEncryptInfo(ref string encrypt_info)
         {
-            return default(Status_E);
+            byte[] r = null;
+            Status_E s = GetArray(0x081F, null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                encrypt_info = BytesToString(r, 0, r.Length);
+            }
+            return s;
         }
 
         [DebuggerHidden]
@@ -1688,7 +2108,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E LH_ClearEncryptInfo()
         {
-            return default(Status_E);
+            return Send(0x0820, null);
         }
 
         [DebuggerHidden]
@@ -1696,7 +2116,7 @@ namespace EvneDor
         [Description("启动XM600数据采集")]
         public Status_E LH_StartXM600DataGathering()
         {
-            return default(Status_E);
+            return Send(0x0822, null);
         }
 
         [CLSCompliant(false)]
@@ -1704,91 +2124,97 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E LH_StopXM600DataGathering()
         {
-            return default(Status_E);
+            return Send(0x0824, null);
         }
 
         [DebuggerHidden]
         private string FormatCode(int code)
         {
-            return null;
+            return "0x" + code.ToString("X4");
         }
 
         [DebuggerHidden]
         private uint ConvertUInt(uint value)
         {
-            return default(uint);
+            return (uint)IPAddress.HostToNetworkOrder((int)value);
         }
 
         [DebuggerHidden]
         private byte[] StringToBytes(string str)
         {
-            return null;
+            return Encoding.UTF8.GetBytes(str ?? "");
         }
 
         [DebuggerHidden]
         private string BytesToString(byte[] data, int start, int length)
         {
-            return null;
+            return Encoding.UTF8.GetString(data, start, length).TrimEnd('\0');
         }
 
         [DebuggerHidden]
         private string BytesToHex(byte[] data)
         {
-            return null;
+            return Convert.ToHexString(data ?? new byte[0]);
         }
 
         [DebuggerHidden]
         private uint ReadUInt32(byte[] data, int start, int length)
         {
-            return default(uint);
+            uint value = 0;
+            for (int n = 0; n < length; n++)
+            {
+                value |= ShiftBits(data[start + n], 8 * n);
+            }
+            return value;
         }
 
         [DebuggerHidden]
         private int ReadInt32(byte[] data, int start, int length)
         {
-            return default(int);
+            int unused = 32 - 8 * length;
+            return (int)ShiftBits(ReadUInt32(data, start, length), unused) >> unused;
         }
 
         [DebuggerHidden]
         private string FloatToString(float value)
         {
-            return null;
+            return value.ToString("R", CultureInfo.InvariantCulture);
         }
 
         [DebuggerHidden]
         private float ParseFloat(string str)
         {
-            return default(float);
+            return float.Parse(str, NumberStyles.Float, CultureInfo.InvariantCulture);
         }
 
         [DebuggerHidden]
         private string DoubleToString(double value)
         {
-            return null;
+            return value.ToString("R", CultureInfo.InvariantCulture);
         }
 
         [DebuggerHidden]
         private double ParseDouble(string str)
         {
-            return default(double);
+            return double.Parse(str, NumberStyles.Float, CultureInfo.InvariantCulture);
         }
 
         [DebuggerHidden]
         private byte[] HexToBytes(string str)
         {
-            return null;
+            return Convert.FromHexString(str);
         }
 
         [DebuggerHidden]
         private byte[] FloatToBytes(float value)
         {
-            return null;
+            return BitConverter.GetBytes(value);
         }
 
         [DebuggerHidden]
         private string ConvertText(string str)
         {
-            return null;
+            return str.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\r", "\\r").Replace("\n", "\\n");
         }
 
         /// <summary>
@@ -1797,7 +2223,236 @@ namespace EvneDor
         [DebuggerHidden]
         private uint ShiftBits(uint value, int count)
         {
-            return default(uint);
+            return count >= 0 ? value << count : value >> -count;
+        }
+
+        /// <summary>
+        /// Sent in place of a null enable_config: axis 0 moves, its command and actual position are recorded.
+        /// </summary>
+        private static readonly byte[] defaultEnableConfig = { 0x01, (byte)DebugRecord_E.CMD_POS, (byte)DebugRecord_E.CUR_POS };
+
+        /// <summary>
+        /// Size of the packets that a table or a firmware image is cut into.
+        /// </summary>
+        private const int packetSize = 1024;
+
+        /// <summary>
+        /// A command whose reply carries no value.
+        /// </summary>
+        private Status_E Send(int code, byte[] data)
+        {
+            byte[] response = null;
+            return (Status_E)SendCommand(code, data, null, ref response);
+        }
+
+        /// <summary>
+        /// A command whose reply is one value; value keeps what it held unless the controller answers STATUS_OK.
+        /// </summary>
+        private Status_E Get<T>(int code, byte[] key, ref T value) where T : unmanaged
+        {
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(code, key, null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                value = MemoryMarshal.Read<T>(r);
+            }
+            return s;
+        }
+
+        /// <summary>
+        /// A command whose reply is an array of values, as many as the reply holds.
+        /// </summary>
+        private Status_E GetArray<T>(int code, byte[] key, ref T[] values) where T : unmanaged
+        {
+            byte[] r = null;
+            Status_E s = (Status_E)SendCommand(code, key, null, ref r);
+            if (s == Status_E.STATUS_OK)
+            {
+                values = MemoryMarshal.Cast<byte, T>(r).ToArray();
+            }
+            return s;
+        }
+
+        /// <summary>
+        /// The payload of a command: each value little-endian in its own size, an enum as 16 bits,
+        /// arrays element by element.
+        /// </summary>
+        private byte[] Pack(params object[] values)
+        {
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(stream);
+            foreach (object value in values)
+            {
+                switch (value)
+                {
+                    case Enum e: writer.Write(Convert.ToUInt16(e)); break;
+                    case byte[] a: writer.Write(a); break;
+                    case ushort[] a: Array.ForEach(a, writer.Write); break;
+                    case double[] a: Array.ForEach(a, writer.Write); break;
+                    case float f: writer.Write(FloatToBytes(f)); break;
+                    case double d: writer.Write(d); break;
+                    case ushort u: writer.Write(u); break;
+                    case short h: writer.Write(h); break;
+                    case uint u: writer.Write(u); break;
+                    case int i: writer.Write(i); break;
+                }
+            }
+            return stream.ToArray();
+        }
+
+        /// <summary>
+        /// Reads one reply frame of the command code; the payload comes back in payload and the
+        /// frame's status is returned.
+        /// </summary>
+        private int ReceiveFrame(int code, ref byte[] payload)
+        {
+            byte[] header = new byte[headerSize];
+            int status = ReceiveAll(header);
+            if (status != (int)Status_E.STATUS_OK)
+            {
+                return status;
+            }
+            uint word = ConvertUInt(ReadUInt32(header, headerOffset, 4));
+            byte[] body = new byte[ConvertUInt(ReadUInt32(header, headerOffset + 4, 4))];
+            if (ReceiveAll(body) != (int)Status_E.STATUS_OK || ShiftBits(word, -16) != code)
+            {
+                return (int)Status_E.NET_DATA_LEN_ERROR;
+            }
+            payload = body;
+            return (int)(word & 0xFFFF);
+        }
+
+        /// <summary>
+        /// Fills buffer from the socket, waiting on responseEvent at most maxRetries times for each read.
+        /// </summary>
+        private int ReceiveAll(byte[] buffer)
+        {
+            Socket s = socket;
+            for (int got = 0, read = 0; got < buffer.Length; got += read)
+            {
+                responseEvent.Reset();
+                s.BeginReceive(buffer, got, buffer.Length - got, SocketFlags.None, result =>
+                {
+                    try
+                    {
+                        read = s.EndReceive(result);
+                    }
+                    catch (Exception)
+                    {
+                        read = 0;
+                    }
+                    responseEvent.Set();
+                }, null);
+                for (int waits = 0; !responseEvent.WaitOne(300); waits++)
+                {
+                    if (waits + 1 >= maxRetries)
+                    {
+                        // The reply may still come and would answer the next command: start over.
+                        DisConnect();
+                        return (int)Status_E.NET_TIME_OUT;
+                    }
+                }
+                if (read <= 0)
+                {
+                    return (int)Status_E.NET_DATA_LEN_ERROR;
+                }
+            }
+            return (int)Status_E.STATUS_OK;
+        }
+
+        /// <summary>
+        /// Cuts data into packets: number, count, up to packetSize bytes, then the CRC16 of all before it.
+        /// </summary>
+        private List<byte[]> Packets(byte[] data)
+        {
+            List<byte[]> packets = new List<byte[]>();
+            int count = Math.Max(1, (data.Length + packetSize - 1) / packetSize);
+            for (int n = 0; n < count; n++)
+            {
+                byte[] packet = Pack((ushort)n, (ushort)count, data.AsSpan(n * packetSize, Math.Min(packetSize, data.Length - n * packetSize)).ToArray());
+                packets.Add(Pack(packet, Serial.CRC16(packet)));
+            }
+            return packets;
+        }
+
+        /// <summary>
+        /// Sends the file at file_dir in packets under code; each packet is answered, the last one for the whole image.
+        /// </summary>
+        private int Download(int code, string file_dir)
+        {
+            byte[] image;
+            try
+            {
+                image = File.ReadAllBytes(file_dir);
+            }
+            catch (Exception ex)
+            {
+                Logs.ErrorLog("Download " + FormatCode(code) + " " + file_dir + ": " + ex.Message);
+                return (int)Status_E.STATUS_ERROR;
+            }
+            byte[] r = null;
+            return SendCommand(code, null, Packets(image), ref r);
+        }
+
+        /// <summary>
+        /// A parameter's or register's bytes as the value of its ConfigDataType, boxed as its own type.
+        /// </summary>
+        private object ParaValue(ConfigDataType type, byte[] values)
+        {
+            switch (type)
+            {
+                case ConfigDataType.type_char: return (sbyte)values[0];
+                case ConfigDataType.type_uchar: return values[0];
+                case ConfigDataType.type_short: return BitConverter.ToInt16(values, 0);
+                case ConfigDataType.type_ushort: return BitConverter.ToUInt16(values, 0);
+                case ConfigDataType.type_int: return ReadInt32(values, 0, 4);
+                case ConfigDataType.type_uint: return ReadUInt32(values, 0, 4);
+                case ConfigDataType.type_long: return (long)ReadInt32(values, 0, 4);
+                case ConfigDataType.type_ulong: return (ulong)ReadUInt32(values, 0, 4);
+                case ConfigDataType.type_float: return BitConverter.ToSingle(values, 0);
+                case ConfigDataType.type_double: return BitConverter.ToDouble(values, 0);
+                default: return BytesToString(values, 0, values.Length);
+            }
+        }
+
+        /// <summary>
+        /// Bytes of one value of the type: 1 for char, 2 for short, 8 for double, 4 for the others
+        /// (long is 32 bits on the controller), 0 for a string of any length.
+        /// </summary>
+        private int ValueSize(ConfigDataType type)
+        {
+            return type == ConfigDataType.type_string ? 0 : type == ConfigDataType.type_double ? 8 : type < ConfigDataType.type_short ? 1 : type < ConfigDataType.type_int ? 2 : 4;
+        }
+
+        /// <summary>
+        /// A parameter's value as config file text; values of another size than their type's are written as 0x and hex.
+        /// </summary>
+        private string ValueToText(ConfigDataType type, byte[] values)
+        {
+            if (ValueSize(type) != 0 && ValueSize(type) != values.Length)
+            {
+                return "0x" + BytesToHex(values);
+            }
+            object value = ParaValue(type, values);
+            return value is float f ? FloatToString(f) : value is double d ? DoubleToString(d) : value is string str ? ConvertText(str) : value.ToString();
+        }
+
+        /// <summary>
+        /// The twin of ValueToText: config file text back to a parameter's bytes.
+        /// </summary>
+        private byte[] TextToValue(ConfigDataType type, string text)
+        {
+            if (text.StartsWith("0x"))
+            {
+                return HexToBytes(text.Substring(2));
+            }
+            switch (type)
+            {
+                case ConfigDataType.type_float: return FloatToBytes(ParseFloat(text));
+                case ConfigDataType.type_double: return BitConverter.GetBytes(ParseDouble(text));
+                case ConfigDataType.type_string: return StringToBytes(Regex.Unescape(text));
+                default: return BitConverter.GetBytes(long.Parse(text, CultureInfo.InvariantCulture)).AsSpan(0, ValueSize(type)).ToArray();
+            }
         }
 
         /// <summary>
@@ -1823,7 +2478,17 @@ namespace EvneDor
         [DebuggerHidden]
         public static bool CheckIPStatus(string str_ip)
         {
-            return true;
+            try
+            {
+                using (Ping ping = new Ping())
+                {
+                    return ping.Send(IPAddress.Parse(str_ip), 1000).Status == IPStatus.Success;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }

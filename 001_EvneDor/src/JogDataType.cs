@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 
 namespace EvneDor
 {
@@ -7,6 +9,10 @@ namespace EvneDor
     {
         /// <summary>
         /// Unlike the other members this is a field, not a property, and it starts null.
+        /// As in every JogDebugDataSet_*: byte 0 is the mask of the axes that move (bit 0 for axis
+        /// 0; here bits 0 to 3 take target_location_x, _y, _z and _u), and each byte after it is a
+        /// DebugRecord_E code (12 to 25, 26 for a third variable) recorded for each of those axes,
+        /// in that order. Null sends axis 0 with CMD_POS and CUR_POS.
         /// </summary>
         public byte[] enable_config;
         public UInt32 collect_period { get; set; }
@@ -90,8 +96,31 @@ namespace EvneDor
             }
         }
 
+        /// <summary>
+        /// The text form of samples, comma separated with '.' decimals: fills the list that
+        /// data_type 0 to 3 selects, replacing it as Add(byte[]) replaces data_b, and ignores the
+        /// call for any other data_type.
+        /// </summary>
         public void Add(string data)
         {
+            string[] items = data.Split(',', StringSplitOptions.RemoveEmptyEntries);
+            CultureInfo c = CultureInfo.InvariantCulture;
+            if (this.data_type == 0)
+            {
+                this.data_d = items.Select(item => double.Parse(item, c)).ToList();
+            }
+            else if (this.data_type == 1)
+            {
+                this.data_f = items.Select(item => float.Parse(item, c)).ToList();
+            }
+            else if (this.data_type == 2)
+            {
+                this.data_i = items.Select(item => int.Parse(item, c)).ToList();
+            }
+            else if (this.data_type == 3)
+            {
+                this.data_s = items.Select(item => short.Parse(item, c)).ToList();
+            }
         }
     }
 

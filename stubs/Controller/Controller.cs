@@ -909,18 +909,20 @@ namespace StandIn
         private double MoveTo(Axis a, double target, double vel, double delay, double now)
         {
             int n = Array.IndexOf(axes, a);
+            uint flag = 0;
             for (int side = 0; side < 2; side++)
             {
                 double limit = KeptDouble(0x043C, 0, (ushort)n, (ushort)side);
                 if (a.SoftLimit[side] && (side == 0 ? target > limit : target < limit))
                 {
+                    flag = 1u << (2 + side);
                     target = limit;
-                    events.Add((now, () => a.Flags |= 1u << (2 + side)));
                 }
             }
             double from = Pos(a, now);
             double end = now + delay + Math.Abs(target - from) / vel;
             a.Path = new List<(double t, double p)> { (now, from), (now + delay, from), (end, target) };
+            events.Add((end, () => a.Flags |= flag));
             return end;
         }
 

@@ -1130,7 +1130,7 @@ namespace StandIn
         private Status_E CrdState() => crdEnd < 0 ? Status_E.CRDSYS_IDLE : Now < crdEnd ? Status_E.CRDSYS_RUNNING : Status_E.CRDSYS_FINISHED;
 
         /// <summary>
-        /// Moves axes 0, 1, 2 from where they are toward (x, y, z) and on along (i, j, k) for the
+        /// Moves axes 0, 1, 2 from where they are to (x, y, z), then on along (i, j, k) for the
         /// search distance; where the path meets the surface z = SurfaceHeight, it stops and latches.
         /// </summary>
         private Status_E Touch(BinaryReader rd, double now)
@@ -1149,22 +1149,26 @@ namespace StandIn
             {
                 return Status_E.DLL_PRM_ERROR_ZERO;
             }
-            double[] from = Enumerable.Range(0, 3).Select(d => Pos(axes[d], now)).ToArray();
-            double[] end = Enumerable.Range(0, 3).Select(d => target[d] + search * dir[d] / norm).ToArray();
-            double f = (from[2] - SurfaceHeight) / (from[2] - end[2]);
-            bool touched = f >= 0 && f <= 1;
-            double[] stop = Enumerable.Range(0, 3).Select(d => touched ? from[d] + f * (end[d] - from[d]) : end[d]).ToArray();
-            double time = now + Math.Sqrt(Enumerable.Range(0, 3).Sum(d => Math.Pow(stop[d] - from[d], 2))) / vel;
+            List<double[]> legs = new List<double[]> { Enumerable.Range(0, 3).Select(d => Pos(axes[d], now)).ToArray(), target, Enumerable.Range(0, 3).Select(d => target[d] + search * dir[d] / norm).ToArray() };
+            for (int leg = 1; leg < legs.Count; leg++)
+            {
+                double[] from = legs[leg - 1], to = legs[leg];
+                double f = (from[2] - SurfaceHeight) / (from[2] - to[2]);
+                if (f >= 0 && f <= 1)
+                {
+                    legs[leg] = Enumerable.Range(0, 3).Select(d => from[d] + f * (to[d] - from[d])).ToArray();
+                    legs.RemoveRange(leg + 1, legs.Count - leg - 1);
+                    events.Add((now + Length(legs) / vel, () => probeState |= 1));
+                }
+            }
             for (int d = 0; d < 3; d++)
             {
-                axes[d].Path = new List<(double t, double p)> { (now, from[d]), (time, stop[d]) };
-            }
-            if (touched)
-            {
-                events.Add((time, () => probeState |= 1));
+                axes[d].Path = legs.Select((p, n) => (now + Length(legs.Take(n + 1).ToList()) / vel, p[d])).ToList();
             }
             return Status_E.STATUS_OK;
         }
+
+        private static double Length(List<double[]> points) => points.Skip(1).Select((p, n) => Math.Sqrt(p.Select((c, d) => Math.Pow(c - points[n][d], 2)).Sum())).Sum();
 
         /// <summary>
         /// Records a point every 10 ms of the scanned axes' motion since the scan started or was last read.

@@ -98,7 +98,8 @@ namespace EvneDor
 
         public CompensationData(CompensationType _type)
         {
-
+            data_type = _type;
+            datas = new List<ErrorModel>();
         }
     }
 

@@ -29,6 +29,41 @@ namespace StandIn
         private const int ChunkSize = 1024;
 
         /// <summary>
+        /// The codes that more than one place here answers or reads.
+        /// </summary>
+        private const int AxisEnable = 0x0400;
+        private const int AxisStopDec = 0x0432;
+        private const int AxisStop = 0x0434;
+        private const int EmgStop = 0x0436;
+        private const int SoftLimitEnable = 0x0438;
+        private const int SoftLimitPos = 0x043C;
+        private const int SetAxisMode = 0x0444;
+        private const int PrfPos = 0x0447;
+        private const int PrfVel = 0x0449;
+        private const int SetTrapMode = 0x0500;
+        private const int TrapPrm = 0x0502;
+        private const int SetTrapPos = 0x0504;
+        private const int GetTrapPos = 0x0505;
+        private const int TrapVel = 0x0506;
+        private const int StartTrapMove = 0x0508;
+        private const int SetJogMode = 0x050A;
+        private const int JogPrm = 0x050C;
+        private const int JogVel = 0x050E;
+        private const int HomePrm = 0x0516;
+        private const int StartHomeMove = 0x051A;
+        private const int CrdPrm = 0x0600;
+        private const int ArcXYR = 0x061C;
+        private const int ArcXZC = 0x0626;
+        private const int BufGPIO = 0x062A;
+        private const int BufDelayMs = 0x062C;
+        private const int BufDA = 0x062E;
+        private const int Override = 0x0638;
+        private const int ProbeFlag = 0x0702;
+        private const int EncryptInfo = 0x081E;
+        private const int StartGathering = 0x0822;
+        private const int Compensation = 0x0900;
+
+        /// <summary>
         /// The set commands whose values are kept as sent: code, then the byte counts of the key
         /// (an axis or index that starts the payload) and of the value (-1: any length).
         /// </summary>
@@ -38,11 +73,11 @@ namespace StandIn
             [0x040E] = (2, 8), [0x0410] = (2, 2), [0x0412] = (2, 2), [0x0414] = (2, 2), [0x0416] = (2, 2),
             [0x0418] = (2, 2), [0x041A] = (2, 2), [0x041C] = (2, 4), [0x0420] = (2, 4), [0x0422] = (2, 4),
             [0x0424] = (2, 4), [0x0426] = (2, 4), [0x0428] = (2, 2), [0x042A] = (2, 2), [0x042C] = (2, 2),
-            [0x0430] = (0, 8), [0x0432] = (2, 8), [0x043C] = (4, 8), [0x0502] = (2, 24), [0x0506] = (2, 8),
-            [0x050C] = (2, 24), [0x050E] = (2, 8), [0x0516] = (2, 66), [0x0600] = (2, 70), [0x0602] = (0, 2),
-            [0x0604] = (0, 40), [0x0606] = (0, 2), [0x0638] = (0, 8), [0x063A] = (0, 8), [0x0702] = (0, 2),
+            [0x0430] = (0, 8), [AxisStopDec] = (2, 8), [SoftLimitPos] = (4, 8), [TrapPrm] = (2, 24), [TrapVel] = (2, 8),
+            [JogPrm] = (2, 24), [JogVel] = (2, 8), [HomePrm] = (2, 66), [CrdPrm] = (2, 70), [0x0602] = (0, 2),
+            [0x0604] = (0, 40), [0x0606] = (0, 2), [Override] = (0, 8), [0x063A] = (0, 8), [ProbeFlag] = (0, 2),
             [0x0804] = (0, -1), [0x0806] = (0, 2), [0x080E] = (2, 8), [0x0810] = (2, 8), [0x0814] = (0, 2),
-            [0x081E] = (0, -1),
+            [EncryptInfo] = (0, -1),
         };
 
         private readonly TcpListener listener;
@@ -111,7 +146,7 @@ namespace StandIn
         public Controller(int port)
         {
             ReBoot();
-            kept["0638"] = BitConverter.GetBytes(1.0);
+            kept[Key(Override, new byte[0])] = BitConverter.GetBytes(1.0);
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -346,33 +381,33 @@ namespace StandIn
                     frames = Chunks(snapshots[rd.ReadUInt16()] ?? new byte[0]);
                     return Status_E.STATUS_OK;
                 case 0x030E:
-                case 0x0434:
-                case 0x0436:
+                case AxisStop:
+                case EmgStop:
                     {
                         int start = rd.ReadUInt16(), count = rd.ReadUInt16();
                         for (int n = start; n < start + count; n++)
                         {
                             Axis a = A(n);
-                            Stop(a, code == 0x0434 ? KeptDouble(0x0432, 0, (ushort)n) : 0, now);
-                            a.Flags |= code == 0x0436 ? 1u << 4 : 0;
+                            Stop(a, code == AxisStop ? KeptDouble(AxisStopDec, 0, (ushort)n) : 0, now);
+                            a.Flags |= code == EmgStop ? 1u << 4 : 0;
                         }
                         return Status_E.STATUS_OK;
                     }
                 case 0x0310:
-                case 0x051A:
+                case StartHomeMove:
                     {
                         ushort n = rd.ReadUInt16();
                         Axis a = A(n);
-                        if (code == 0x051A && !a.Enabled)
+                        if (code == StartHomeMove && !a.Enabled)
                         {
                             return Status_E.AXIS_DISABLE_ERR;
                         }
-                        if (code == 0x051A && a.Mode != AxisExeMode_E.AXIS_MODE_HOME)
+                        if (code == StartHomeMove && a.Mode != AxisExeMode_E.AXIS_MODE_HOME)
                         {
                             return Status_E.AXIS_CTRL_MODE_ERR;
                         }
-                        double vel = KeptDouble(0x0516, 10, n);
-                        double end = MoveTo(a, code == 0x051A ? KeptDouble(0x0516, 34, n) : 0, vel > 0 ? vel : 10, 0, now);
+                        double vel = KeptDouble(HomePrm, 10, n);
+                        double end = MoveTo(a, code == StartHomeMove ? KeptDouble(HomePrm, 34, n) : 0, vel > 0 ? vel : 10, 0, now);
                         a.Home = Status_E.HOME_IS_RUNNING;
                         events.Add((end, () => a.Home = Status_E.HOME_FINISH));
                         return Status_E.STATUS_OK;
@@ -403,18 +438,18 @@ namespace StandIn
                 case 0x0637:
                     w.Write((ushort)CrdState());
                     return Status_E.STATUS_OK;
-                case 0x0400:
+                case AxisEnable:
                 case 0x0402:
-                    A(rd.ReadUInt16()).Enabled = code == 0x0400;
+                    A(rd.ReadUInt16()).Enabled = code == AxisEnable;
                     return Status_E.STATUS_OK;
-                case 0x0438:
+                case SoftLimitEnable:
                 case 0x043A:
                     {
                         Axis a = A(rd.ReadUInt16());
                         int type = rd.ReadUInt16();
                         for (int n = 0; n < 2; n++)
                         {
-                            a.SoftLimit[n] = type == n || type == (int)LimitType_E.Both ? code == 0x0438 : a.SoftLimit[n];
+                            a.SoftLimit[n] = type == n || type == (int)LimitType_E.Both ? code == SoftLimitEnable : a.SoftLimit[n];
                         }
                         return Status_E.STATUS_OK;
                     }
@@ -430,36 +465,36 @@ namespace StandIn
                         a.Flags &= ~rd.ReadUInt32();
                         return Status_E.STATUS_OK;
                     }
-                case 0x0444:
-                case 0x0500:
-                case 0x050A:
+                case SetAxisMode:
+                case SetTrapMode:
+                case SetJogMode:
                 case 0x0514:
                     {
                         Axis a = A(rd.ReadUInt16());
-                        a.Mode = code == 0x0444 ? (AxisExeMode_E)rd.ReadUInt16() : code == 0x0500 ? AxisExeMode_E.AXIS_MODE_TRAP : code == 0x050A ? AxisExeMode_E.AXIS_MODE_JOG : AxisExeMode_E.AXIS_MODE_HOME;
+                        a.Mode = code == SetAxisMode ? (AxisExeMode_E)rd.ReadUInt16() : code == SetTrapMode ? AxisExeMode_E.AXIS_MODE_TRAP : code == SetJogMode ? AxisExeMode_E.AXIS_MODE_JOG : AxisExeMode_E.AXIS_MODE_HOME;
                         return Status_E.STATUS_OK;
                     }
                 case 0x0445:
                     w.Write((ushort)A(rd.ReadUInt16()).Mode);
                     return Status_E.STATUS_OK;
-                case 0x0447:
-                case 0x0449:
+                case PrfPos:
+                case PrfVel:
                 case 0x044B:
                     {
                         int start = rd.ReadUInt16(), count = rd.ReadUInt16();
                         for (int n = start; n < start + count; n++)
                         {
-                            w.Write(code == 0x0447 ? Pos(A(n), now) : code == 0x0449 ? Vel(A(n), now) : (Vel(A(n), now + 0.001) - Vel(A(n), now - 0.001)) / 0.002);
+                            w.Write(code == PrfPos ? Pos(A(n), now) : code == PrfVel ? Vel(A(n), now) : Acc(A(n), now));
                         }
                         return Status_E.STATUS_OK;
                     }
-                case 0x0504:
+                case SetTrapPos:
                 case 0x0510:
                     {
                         Axis a = A(rd.ReadUInt16());
                         bool relative = rd.ReadUInt16() == (ushort)PosFlag_E.RELATIVE_POS;
                         double target = rd.ReadDouble() + (relative ? Pos(a, now) : 0);
-                        if (code == 0x0504)
+                        if (code == SetTrapPos)
                         {
                             a.TrapTarget = target;
                         }
@@ -469,19 +504,19 @@ namespace StandIn
                         }
                         return Status_E.STATUS_OK;
                     }
-                case 0x0505:
+                case GetTrapPos:
                 case 0x0511:
                     {
                         Axis a = A(rd.ReadUInt16());
-                        w.Write(code == 0x0505 ? a.TrapTarget : a.JogTarget);
+                        w.Write(code == GetTrapPos ? a.TrapTarget : a.JogTarget);
                         return Status_E.STATUS_OK;
                     }
-                case 0x0508:
+                case StartTrapMove:
                 case 0x0512:
                     {
                         ushort n = rd.ReadUInt16();
                         Axis a = A(n);
-                        bool trap = code == 0x0508;
+                        bool trap = code == StartTrapMove;
                         if (!a.Enabled)
                         {
                             return Status_E.AXIS_DISABLE_ERR;
@@ -490,8 +525,8 @@ namespace StandIn
                         {
                             return Status_E.AXIS_CTRL_MODE_ERR;
                         }
-                        double vel = KeptDouble(trap ? 0x0506 : 0x050E, 0, n);
-                        vel = vel > 0 ? vel : KeptDouble(trap ? 0x0502 : 0x050C, 0, n);
+                        double vel = KeptDouble(trap ? TrapVel : JogVel, 0, n);
+                        vel = vel > 0 ? vel : KeptDouble(trap ? TrapPrm : JogPrm, 0, n);
                         if (vel <= 0)
                         {
                             return Status_E.DLL_PRM_ERROR_ZERO;
@@ -517,12 +552,12 @@ namespace StandIn
                 case 0x0616:
                 case 0x0618:
                 case 0x061A:
-                case 0x061C:
+                case ArcXYR:
                 case 0x061E:
                 case 0x0620:
                 case 0x0622:
                 case 0x0624:
-                case 0x0626:
+                case ArcXZC:
                 case 0x0628:
                     {
                         Segment segment = new Segment { Relative = rd.ReadUInt16() == (ushort)PosFlag_E.RELATIVE_POS, Mask = rd.ReadUInt16() };
@@ -533,7 +568,7 @@ namespace StandIn
                         segment.Vel = rd.ReadDouble();
                         rd.ReadDouble();
                         rd.ReadDouble();
-                        if (code >= 0x061C && code <= 0x0626)
+                        if (code >= ArcXYR && code <= ArcXZC)
                         {
                             rd.ReadUInt16();
                             double radius = rd.ReadDouble();
@@ -550,12 +585,12 @@ namespace StandIn
                         }
                         return AddSegment(segment);
                     }
-                case 0x062A:
-                case 0x062C:
-                case 0x062E:
+                case BufGPIO:
+                case BufDelayMs:
+                case BufDA:
                     {
-                        Segment segment = new Segment { Kind = code, Io = rd.ReadUInt16(), Value = code == 0x062E ? rd.ReadInt16() : code == 0x062A ? rd.ReadUInt16() : 0 };
-                        if (segment.Io >= (code == 0x062A ? 32 : code == 0x062E ? da.Length : int.MaxValue))
+                        Segment segment = new Segment { Kind = code, Io = rd.ReadUInt16(), Value = code == BufDA ? rd.ReadInt16() : code == BufGPIO ? rd.ReadUInt16() : 0 };
+                        if (segment.Io >= (code == BufGPIO ? 32 : code == BufDA ? da.Length : int.MaxValue))
                         {
                             return Status_E.DLL_PRM_ERROR_ZERO;
                         }
@@ -694,11 +729,11 @@ namespace StandIn
                     w.Write(uart.ToArray());
                     return Status_E.STATUS_OK;
                 case 0x0820:
-                    kept.Remove(Key(0x081E, new byte[0]));
+                    kept.Remove(Key(EncryptInfo, new byte[0]));
                     return Status_E.STATUS_OK;
-                case 0x0822:
+                case StartGathering:
                 case 0x0824:
-                    gathering = code == 0x0822;
+                    gathering = code == StartGathering;
                     return Status_E.STATUS_OK;
                 case 0x0827:
                     w.Write((ushort)MotionWord(now));
@@ -716,7 +751,7 @@ namespace StandIn
                     lastError = 0;
                     Array.ForEach(axes, a => a.Flags = 0);
                     return Status_E.STATUS_OK;
-                case 0x0900:
+                case Compensation:
                 case 0x0904:
                 case 0x0906:
                     return Receive(code, payload);
@@ -857,7 +892,7 @@ namespace StandIn
             }
             byte[] whole = received[code].ToArray();
             received.Remove(code);
-            if (code != 0x0900)
+            if (code != Compensation)
             {
                 image = whole.Length + "/" + Serial.CRC16(whole).ToString("X4");
                 return Status_E.STATUS_OK;
@@ -902,6 +937,8 @@ namespace StandIn
             return 0;
         }
 
+        private static double Acc(Axis a, double t) => (Vel(a, t + 0.001) - Vel(a, t - 0.001)) / 0.002;
+
         /// <summary>
         /// Starts a straight move of the axis to target at vel after delay seconds; an enabled soft
         /// limit stops it at the limit and sets that limit's flag. Returns when it ends.
@@ -912,7 +949,7 @@ namespace StandIn
             uint flag = 0;
             for (int side = 0; side < 2; side++)
             {
-                double limit = KeptDouble(0x043C, 0, (ushort)n, (ushort)side);
+                double limit = KeptDouble(SoftLimitPos, 0, (ushort)n, (ushort)side);
                 if (a.SoftLimit[side] && (side == 0 ? target > limit : target < limit))
                 {
                     flag = 1u << (2 + side);
@@ -1045,7 +1082,7 @@ namespace StandIn
                 case DebugRecord_E.CMD_POS: case DebugRecord_E.CUR_POS: (type, value) = (0, t => Pos(a, t)); break;
                 case DebugRecord_E.CMD_DIFF: (type, value) = (0, t => 0); break;
                 case DebugRecord_E.CMD_VEL: case DebugRecord_E.CUR_VEL: case DebugRecord_E.FDB_VEL: (type, value) = (1, t => Vel(a, t)); break;
-                case DebugRecord_E.CMD_ACC: case DebugRecord_E.CUR_ACC: (type, value) = (1, t => (Vel(a, t + 0.001) - Vel(a, t - 0.001)) / 0.002); break;
+                case DebugRecord_E.CMD_ACC: case DebugRecord_E.CUR_ACC: (type, value) = (1, t => Acc(a, t)); break;
                 case DebugRecord_E.CUR_P_VEL: case DebugRecord_E.CUR_RPOINT: (type, value) = (2, t => Math.Round(Pos(a, t) * 1000)); break;
                 case DebugRecord_E.CMD_ELE: case DebugRecord_E.CUR_ELE: (type, value) = (3, t => Math.Round(a.Current * 1000)); break;
                 default: (type, value) = (4, t => Temperatures[Math.Min(code - (int)DebugRecord_E.TEMP_VAR1, 2) % Temperatures.Length]); break;
@@ -1060,7 +1097,7 @@ namespace StandIn
 
         private Status_E AddSegment(Segment segment)
         {
-            if (!kept.Keys.Any(k => k.StartsWith("0600")))
+            if (!kept.Keys.Any(k => k.StartsWith(Key(CrdPrm, new byte[0]))))
             {
                 return Status_E.STATUS_ERROR;
             }
@@ -1077,7 +1114,7 @@ namespace StandIn
         /// </summary>
         private List<Axis> CrdAxes()
         {
-            string last = kept.Keys.LastOrDefault(k => k.StartsWith("0600"));
+            string last = kept.Keys.LastOrDefault(k => k.StartsWith(Key(CrdPrm, new byte[0])));
             if (last == null)
             {
                 return new List<Axis>();
@@ -1092,7 +1129,7 @@ namespace StandIn
         private Status_E CrdStart(double now)
         {
             List<Axis> mapped = CrdAxes();
-            double ratio = BitConverter.ToDouble(kept["0638"], 0);
+            double ratio = KeptDouble(Override, 0);
             if (mapped.Count == 0 || ratio <= 0)
             {
                 return Status_E.STATUS_ERROR;
@@ -1102,20 +1139,20 @@ namespace StandIn
             mapped.ForEach(a => a.Path = new List<(double t, double p)> { (now, Pos(a, now)) });
             foreach (Segment segment in segments)
             {
-                if (segment.Kind == 0x062A)
+                if (segment.Kind == BufGPIO)
                 {
                     uint bit = 1u << segment.Io;
                     bool open = segment.Value == (int)OutIoHandle_E.OUT_IO_OPEN;
                     events.Add((t, () => outputs = open ? outputs | bit : outputs & ~bit));
                     continue;
                 }
-                if (segment.Kind == 0x062E)
+                if (segment.Kind == BufDA)
                 {
                     events.Add((t, () => da[segment.Io] = (short)segment.Value));
                     continue;
                 }
                 double[] to = at.Select((p, d) => (segment.Mask >> d & 1) == 0 ? p : segment.End[d] + (segment.Relative ? p : 0)).ToArray();
-                t += segment.Kind == 0x062C ? segment.Io / 1000.0 : Math.Sqrt(to.Select((p, d) => Math.Pow(p - at[d], 2)).Sum()) / (segment.Vel * ratio);
+                t += segment.Kind == BufDelayMs ? segment.Io / 1000.0 : Math.Sqrt(to.Select((p, d) => Math.Pow(p - at[d], 2)).Sum()) / (segment.Vel * ratio);
                 for (int d = 0; d < mapped.Count; d++)
                 {
                     mapped[d].Path.Add((t, to[d]));
@@ -1141,7 +1178,7 @@ namespace StandIn
             double search = rd.ReadDouble();
             double[] dir = { rd.ReadDouble(), rd.ReadDouble(), rd.ReadDouble() };
             double norm = Math.Sqrt(dir.Sum(c => c * c));
-            if (BitConverter.ToUInt16(KeptValue(0x0702), 0) == 0)
+            if (BitConverter.ToUInt16(KeptValue(ProbeFlag), 0) == 0)
             {
                 return Status_E.PROBE_TRIP_ERROR;
             }

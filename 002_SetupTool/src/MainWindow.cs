@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -103,6 +104,7 @@ namespace SetupTool
                 ushort running = 1;
                 while (s == Status_E.STATUS_OK && running != 0)
                 {
+                    Thread.Sleep(20);
                     s = tcp.GetAxisMotionState((ushort)(number - 1), ref running);
                 }
                 return s == Status_E.STATUS_OK ? tcp.GetAxisMotionData((ushort)(number - 1), ref record) : s;

@@ -364,7 +364,7 @@ namespace EvneDor
         public Status_E SetJogMotionPara(JogDebugDataSet_Pos jog_set, ref double cmd_time)
         {
             byte[] r = null;
-            Status_E s = (Status_E)SendCommand(0x0300, Pack(jog_set.collect_period, jog_set.target_location, jog_set.motion_vel, jog_set.motion_acc, jog_set.motion_jerk, jog_set.motion_delay, jog_set.enable_config ?? defaultEnableConfig), null, ref r);
+            Status_E s = (Status_E)SendCommand(0x0300, PackPos(jog_set), null, ref r);
             if (s == Status_E.STATUS_OK)
             {
                 cmd_time = BitConverter.ToDouble(r, 0);
@@ -375,7 +375,7 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E SetVelMotionPara(JogDebugDataSet_Pos jog_set)
         {
-            return Send(0x0302, Pack(jog_set.collect_period, jog_set.target_location, jog_set.motion_vel, jog_set.motion_acc, jog_set.motion_jerk, jog_set.motion_delay, jog_set.enable_config ?? defaultEnableConfig));
+            return Send(0x0302, PackPos(jog_set));
         }
 
         [DebuggerHidden]
@@ -482,13 +482,7 @@ namespace EvneDor
         [CLSCompliant(false)]
         public Status_E GetSystemPara(ref ParaType value)
         {
-            byte[] r = null;
-            Status_E s = (Status_E)SendCommand(0x0201, Pack(CombineWords(value.Index, value.DataType)), null, ref r);
-            if (s == Status_E.STATUS_OK)
-            {
-                value.Values = r;
-            }
-            return s;
+            return GetArray(0x0201, Pack(CombineWords(value.Index, value.DataType)), ref value.Values);
         }
 
         /// <summary>
@@ -587,11 +581,11 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E GetAxisMotionPara(List<ushort> axes, ref AxisMotionPara AxisParas)
         {
-            byte[] r = null;
-            Status_E s = (Status_E)SendCommand(0x0314, Pack(axes.ToArray()), null, ref r);
+            double[] values = null;
+            Status_E s = GetArray(0x0314, Pack(axes.ToArray()), ref values);
             if (s == Status_E.STATUS_OK)
             {
-                AxisParas = new AxisMotionPara { MaxVel = BitConverter.ToDouble(r, 0), MaxAcc = BitConverter.ToDouble(r, 8), MaxJerk = BitConverter.ToDouble(r, 16) };
+                AxisParas = new AxisMotionPara { MaxVel = values[0], MaxAcc = values[1], MaxJerk = values[2] };
             }
             return s;
         }
@@ -612,9 +606,9 @@ namespace EvneDor
         [DebuggerHidden]
         public Status_E GetCrdCurrentStatus()
         {
-            byte[] r = null;
-            Status_E s = (Status_E)SendCommand(0x0318, null, null, ref r);
-            return s == Status_E.STATUS_OK ? (Status_E)BitConverter.ToUInt16(r, 0) : s;
+            ushort state = 0;
+            Status_E s = Get(0x0318, null, ref state);
+            return s == Status_E.STATUS_OK ? (Status_E)state : s;
         }
 
         [DebuggerHidden]
@@ -1975,7 +1969,7 @@ namespace EvneDor
         public Status_E LH_GetFpgaRegValue(ConfigDataType type, ushort addr, ref object value)
         {
             byte[] r = null;
-            Status_E s = (Status_E)SendCommand(0x0817, Pack(type, addr), null, ref r);
+            Status_E s = GetArray(0x0817, Pack(type, addr), ref r);
             if (s == Status_E.STATUS_OK)
             {
                 value = ParaValue(type, r);
@@ -2235,6 +2229,14 @@ namespace EvneDor
         /// Size of the packets that a table or a firmware image is cut into.
         /// </summary>
         private const int packetSize = 1024;
+
+        /// <summary>
+        /// The payload of a position or velocity test move.
+        /// </summary>
+        private byte[] PackPos(JogDebugDataSet_Pos jog_set)
+        {
+            return Pack(jog_set.collect_period, jog_set.target_location, jog_set.motion_vel, jog_set.motion_acc, jog_set.motion_jerk, jog_set.motion_delay, jog_set.enable_config ?? defaultEnableConfig);
+        }
 
         /// <summary>
         /// A command whose reply carries no value.

@@ -109,7 +109,8 @@ namespace StandIn
         private readonly Dictionary<int, List<byte>> received = new Dictionary<int, List<byte>>();
         private string image = "-";
         private List<byte[]> frames;
-        private readonly byte[][] snapshots = new byte[AxisCount + 1][];
+        private readonly byte[][] snapshots = new byte[AxisCount][];
+        private byte[] compensationSnapshot;
 
         public int Port { get; }
         public double SurfaceHeight;
@@ -259,7 +260,7 @@ namespace StandIn
             switch (code)
             {
                 case 0x0101:
-                    w.Write(axes.Select((a, n) => a.Enabled ? 1u << n : 0).Aggregate(0u, (x, y) => x | y));
+                    w.Write(EnabledMask());
                     w.Write(Encoding.UTF8.GetBytes(string.Join("\n", "LH-StandIn", Environment.MachineName, image, "1", "0", "0", "DSP-StandIn", "1", "0", "0", "FPGA-StandIn", "1", "1", "0", AxisCount.ToString(), "1")));
                     return Status_E.STATUS_OK;
                 case 0x0102:
@@ -373,13 +374,17 @@ namespace StandIn
                             data.AddRange(bytes);
                         }
                         snapshots[axis] = data.ToArray();
-                        w.Write((ushort)Math.Max(1, (data.Count + ChunkSize - 1) / ChunkSize));
+                        w.Write((ushort)Chunks(snapshots[axis]).Count);
                         w.Write(head.ToArray());
                         return Status_E.STATUS_OK;
                     }
                 case 0x030C:
-                    frames = Chunks(snapshots[rd.ReadUInt16()] ?? new byte[0]);
-                    return Status_E.STATUS_OK;
+                    {
+                        int axis = rd.ReadUInt16();
+                        A(axis);
+                        frames = Chunks(snapshots[axis] ?? new byte[0]);
+                        return Status_E.STATUS_OK;
+                    }
                 case 0x030E:
                 case AxisStop:
                 case EmgStop:
@@ -739,7 +744,7 @@ namespace StandIn
                     w.Write((ushort)MotionWord(now));
                     return Status_E.STATUS_OK;
                 case 0x0829:
-                    w.Write((ushort)axes.Select((a, n) => a.Enabled ? 1 << n : 0).Sum());
+                    w.Write((ushort)EnabledMask());
                     return Status_E.STATUS_OK;
                 case 0x082B:
                     w.Write(MotionWord(now));
@@ -767,12 +772,12 @@ namespace StandIn
                             tw.Write((ushort)table.Value.Count);
                             table.Value.ForEach(p => { tw.Write(p.distance); tw.Write(p.err); });
                         }
-                        snapshots[AxisCount] = tables.ToArray();
-                        w.Write((ushort)Chunks(snapshots[AxisCount]).Count);
+                        compensationSnapshot = tables.ToArray();
+                        w.Write((ushort)Chunks(compensationSnapshot).Count);
                         return Status_E.STATUS_OK;
                     }
                 case 0x0901:
-                    frames = Chunks(snapshots[AxisCount] ?? new byte[0]);
+                    frames = Chunks(compensationSnapshot ?? new byte[0]);
                     return Status_E.STATUS_OK;
             }
             return KeptCommand(code, payload);
@@ -973,6 +978,8 @@ namespace StandIn
             a.Path = new List<(double t, double p)> { (now, p), (now + time, p + v * time / 2) };
             a.TestEnd = Math.Min(a.TestEnd, now);
         }
+
+        private uint EnabledMask() => axes.Select((a, n) => a.Enabled ? 1u << n : 0).Aggregate(0u, (x, y) => x | y);
 
         private uint Flags(Axis a) => a.Flags | (a.Enabled ? 1u : 0) | (a.Home == Status_E.HOME_FINISH ? 2u : 0);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using Xunit;
 
 namespace EvneDor.Tests
@@ -51,6 +52,7 @@ namespace EvneDor.Tests
         {
             TCP tcp = new Rig().Tcp;
             string file = Path.GetTempFileName();
+            tcp.SetSystemPara(new ParaType(4, (ushort)ConfigDataType.type_string) { Values = Encoding.UTF8.GetBytes("0x12") });
             List<ParaType> before = null;
             tcp.GetAllSystemPara(ref before);
             Assert.Equal(Status_E.STATUS_OK, tcp.LH_ReadSysConfig(file));

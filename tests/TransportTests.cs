@@ -46,6 +46,20 @@ namespace EvneDor.Tests
         }
 
         [Fact]
+        public void ConnectionClosedByControllerIsDropped()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            TCP tcp = new TCP("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port.ToString());
+            Assert.True(tcp.Connect());
+            listener.AcceptSocket().Close();
+            listener.Stop();
+            Assert.NotEqual(Status_E.STATUS_OK, tcp.ReBoot());
+            Assert.False(tcp.connected);
+            Assert.Equal(Status_E.NET_CONNECT_ERROR, tcp.ReBoot());
+        }
+
+        [Fact]
         public void UnknownCodeIsUnsupportedAndLeavesOutputAlone()
         {
             Rig rig = new Rig();

@@ -269,19 +269,7 @@ namespace EvneDor
                     BitConverter.GetBytes(ConvertUInt(CombineWords(0, (ushort)code))).CopyTo(frame, headerOffset);
                     BitConverter.GetBytes(ConvertUInt((uint)payload.Length)).CopyTo(frame, headerOffset + 4);
                     payload.CopyTo(frame, headerSize);
-                    try
-                    {
-                        socket.Send(frame);
-                        lock (receiveLock)
-                        {
-                            status = ReceiveFrame(code, ref response);
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        Logs.ErrorLog("Command " + FormatCode(code) + ": " + ex.Message);
-                        status = (int)Status_E.NET_HARD_ERROR;
-                    }
+                    status = Exchange(code, frame, ref response);
                     if (status != (int)Status_E.STATUS_OK)
                     {
                         Logs.ErrorLog("Command " + FormatCode(code) + " answered " + FormatCode(status) + ", sent " + BytesToHex(payload));
@@ -312,10 +300,7 @@ namespace EvneDor
                         ret = joined.ToArray();
                         break;
                     }
-                    lock (receiveLock)
-                    {
-                        status = ReceiveFrame(code, ref frame);
-                    }
+                    status = Exchange(code, null, ref frame);
                 }
                 return status;
             }
@@ -2303,6 +2288,30 @@ namespace EvneDor
         }
 
         /// <summary>
+        /// Sends frame, if any, then reads one reply frame of the command code; a socket fault is
+        /// logged and answered NET_HARD_ERROR.
+        /// </summary>
+        private int Exchange(int code, byte[] frame, ref byte[] payload)
+        {
+            try
+            {
+                if (frame != null)
+                {
+                    socket.Send(frame);
+                }
+                lock (receiveLock)
+                {
+                    return ReceiveFrame(code, ref payload);
+                }
+            }
+            catch (Exception ex)
+            {
+                Logs.ErrorLog("Command " + FormatCode(code) + ": " + ex.Message);
+                return (int)Status_E.NET_HARD_ERROR;
+            }
+        }
+
+        /// <summary>
         /// Reads one reply frame of the command code; the payload comes back in payload and the
         /// frame's status is returned.
         /// </summary>
@@ -2356,6 +2365,8 @@ namespace EvneDor
                 }
                 if (read <= 0)
                 {
+                    // The controller closed the connection: connect again before the next command.
+                    DisConnect();
                     return (int)Status_E.NET_DATA_LEN_ERROR;
                 }
             }
@@ -2444,7 +2455,7 @@ namespace EvneDor
         /// </summary>
         private byte[] TextToValue(ConfigDataType type, string text)
         {
-            if (text.StartsWith("0x"))
+            if (ValueSize(type) != 0 && text.StartsWith("0x"))
             {
                 return HexToBytes(text.Substring(2));
             }

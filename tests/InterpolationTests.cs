@@ -90,6 +90,8 @@ namespace EvneDor.Tests
             Assert.Equal(Status_E.STATUS_OK, tcp.LH_GetCrdVel(ref vel));
             Assert.Equal(10, vel, 6);
             Assert.Equal(Status_E.CRDSYS_RUNNING, tcp.GetCrdCurrentStatus());
+            tcp.LH_AxisStop(1);
+            Assert.NotEqual(Status_E.CRDSYS_RUNNING, tcp.GetCrdCurrentStatus());
         }
 
         [Fact]

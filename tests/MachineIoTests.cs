@@ -56,11 +56,14 @@ namespace EvneDor.Tests
         {
             TCP tcp = new Rig().Tcp;
             double scale = 0, offset = 0;
+            double[] pos = null;
+            tcp.LH_SetAxesScale(1, 10);
             tcp.LH_SetAxesScale(1, 12.5);
             tcp.LH_SetAxisProbeOffset(1, -0.75);
             tcp.LH_GetAxesScale(1, ref scale);
             tcp.LH_GetAxisProbeOffset(1, ref offset);
-            Assert.Equal((12.5, -0.75), (scale, offset));
+            tcp.LH_GetAxisPrfPos(1, ref pos);
+            Assert.Equal((2.5, -0.75, 12.5), (scale, offset, pos[0]));
             ushort[] angles = null;
             tcp.LH_SetMeaAxisPos(1, new ushort[] { 90 });
             tcp.LH_SetMeaAxisPos(0, new ushort[] { 45 });

@@ -59,9 +59,15 @@ namespace StandIn
         private const int BufDA = 0x062E;
         private const int Override = 0x0638;
         private const int ProbeFlag = 0x0702;
+        private const int AxesScale = 0x080E;
         private const int EncryptInfo = 0x081E;
         private const int StartGathering = 0x0822;
         private const int Compensation = 0x0900;
+
+        /// <summary>
+        /// The kept set commands whose key starts with another number than an axis's.
+        /// </summary>
+        private static readonly int[] NotAxisKeyed = { 0x041C, 0x042C, CrdPrm };
 
         /// <summary>
         /// The set commands whose values are kept as sent: code, then the byte counts of the key
@@ -76,7 +82,7 @@ namespace StandIn
             [0x0430] = (0, 8), [AxisStopDec] = (2, 8), [SoftLimitPos] = (4, 8), [TrapPrm] = (2, 24), [TrapVel] = (2, 8),
             [JogPrm] = (2, 24), [JogVel] = (2, 8), [HomePrm] = (2, 66), [CrdPrm] = (2, 70), [0x0602] = (0, 2),
             [0x0604] = (0, 40), [0x0606] = (0, 2), [Override] = (0, 8), [0x063A] = (0, 8), [ProbeFlag] = (0, 2),
-            [0x0804] = (0, -1), [0x0806] = (0, 2), [0x080E] = (2, 8), [0x0810] = (2, 8), [0x0814] = (0, 2),
+            [0x0804] = (0, -1), [0x0806] = (0, 2), [AxesScale] = (2, 8), [0x0810] = (2, 8), [0x0814] = (0, 2),
             [EncryptInfo] = (0, -1),
         };
 
@@ -86,9 +92,10 @@ namespace StandIn
         private SortedDictionary<ushort, ParaType> parameters;
         private readonly Dictionary<ushort, ParaType> flash = new Dictionary<ushort, ParaType>();
         private Axis[] axes;
-        private List<(double t, Action act)> events;
+        private List<(double t, Axis[] owners, Action act)> events;
         private List<Segment> segments;
         private double crdEnd = -1;
+        private Axis[] crdAxes = new Axis[0];
         private uint outputs;
         private readonly short[] da = new short[8];
         private uint probeState;
@@ -223,7 +230,7 @@ namespace StandIn
             {
                 status = Status_E.DLL_CMD_PRM_ERR;
             }
-            catch (ArgumentOutOfRangeException)
+            catch (Exception)
             {
                 status = Status_E.DLL_PRM_ERROR_ZERO;
             }
@@ -414,7 +421,7 @@ namespace StandIn
                         double vel = KeptDouble(HomePrm, 10, n);
                         double end = MoveTo(a, code == StartHomeMove ? KeptDouble(HomePrm, 34, n) : 0, vel > 0 ? vel : 10, 0, now);
                         a.Home = Status_E.HOME_IS_RUNNING;
-                        events.Add((end, () => a.Home = Status_E.HOME_FINISH));
+                        events.Add((end, new[] { a }, () => a.Home = Status_E.HOME_FINISH));
                         return Status_E.STATUS_OK;
                     }
                 case 0x0312:
@@ -699,6 +706,13 @@ namespace StandIn
                         w.Write(Pos(axes[n], now) * (1 + TemperatureCoefficient * (Temperatures[n] - 20)));
                     }
                     return Status_E.STATUS_OK;
+                case AxesScale:
+                    {
+                        Axis a = A(rd.ReadUInt16());
+                        double offset = rd.ReadDouble() - Pos(a, now);
+                        a.Path = a.Path.Select(p => (p.t, p.p + offset)).ToList();
+                        return KeptCommand(code, payload.Take(2).Concat(BitConverter.GetBytes(offset)).ToArray());
+                    }
                 case 0x0812:
                     {
                         int select = rd.ReadUInt16();
@@ -797,7 +811,7 @@ namespace StandIn
             {
                 return Status_E.DLL_CMD_PRM_ERR;
             }
-            if (size.key > 0)
+            if (size.key > 0 && !NotAxisKeyed.Contains(get ? code - 1 : code))
             {
                 A(BitConverter.ToUInt16(payload, 0));
             }
@@ -814,7 +828,7 @@ namespace StandIn
         private void ReBoot()
         {
             axes = Enumerable.Range(0, AxisCount).Select(n => new Axis()).ToArray();
-            events = new List<(double t, Action act)>();
+            events = new List<(double t, Axis[] owners, Action act)>();
             segments = new List<Segment>();
             crdEnd = -1;
             parameters = Defaults();
@@ -964,15 +978,22 @@ namespace StandIn
             double from = Pos(a, now);
             double end = now + delay + Math.Abs(target - from) / vel;
             a.Path = new List<(double t, double p)> { (now, from), (now + delay, from), (end, target) };
-            events.Add((end, () => a.Flags |= flag));
+            events.Add((end, new[] { a }, () => a.Flags |= flag));
             return end;
         }
 
         /// <summary>
-        /// Ends the axis's move: at once, or over the distance that dec takes from its velocity.
+        /// Ends the axis's move: at once, or over the distance that dec takes from its velocity. It
+        /// also ends the coordinate run that the axis is in and drops the axis's pending events.
         /// </summary>
         private void Stop(Axis a, double dec, double now)
         {
+            if (crdAxes.Contains(a))
+            {
+                crdEnd = Math.Min(crdEnd, now);
+            }
+            events.RemoveAll(e => e.owners.Contains(a));
+            a.Home = a.Home == Status_E.HOME_IS_RUNNING ? Status_E.HOME_UN_FINISHED : a.Home;
             double v = Vel(a, now), p = Pos(a, now);
             double time = dec > 0 ? Math.Abs(v) / dec : 0;
             a.Path = new List<(double t, double p)> { (now, p), (now + time, p + v * time / 2) };
@@ -999,7 +1020,7 @@ namespace StandIn
         private void Step()
         {
             double now = Now;
-            foreach ((double t, Action act) due in events.Where(e => e.t <= now).OrderBy(e => e.t).ToList())
+            foreach ((double t, Axis[] owners, Action act) due in events.Where(e => e.t <= now).OrderBy(e => e.t).ToList())
             {
                 due.act();
                 events.Remove(due);
@@ -1144,18 +1165,19 @@ namespace StandIn
             double t = now;
             double[] at = mapped.Select(a => Pos(a, now)).ToArray();
             mapped.ForEach(a => a.Path = new List<(double t, double p)> { (now, Pos(a, now)) });
+            crdAxes = mapped.ToArray();
             foreach (Segment segment in segments)
             {
                 if (segment.Kind == BufGPIO)
                 {
                     uint bit = 1u << segment.Io;
                     bool open = segment.Value == (int)OutIoHandle_E.OUT_IO_OPEN;
-                    events.Add((t, () => outputs = open ? outputs | bit : outputs & ~bit));
+                    events.Add((t, crdAxes, () => outputs = open ? outputs | bit : outputs & ~bit));
                     continue;
                 }
                 if (segment.Kind == BufDA)
                 {
-                    events.Add((t, () => da[segment.Io] = (short)segment.Value));
+                    events.Add((t, crdAxes, () => da[segment.Io] = (short)segment.Value));
                     continue;
                 }
                 double[] to = at.Select((p, d) => (segment.Mask >> d & 1) == 0 ? p : segment.End[d] + (segment.Relative ? p : 0)).ToArray();
@@ -1202,7 +1224,7 @@ namespace StandIn
                 {
                     legs[leg] = Enumerable.Range(0, 3).Select(d => from[d] + f * (to[d] - from[d])).ToArray();
                     legs.RemoveRange(leg + 1, legs.Count - leg - 1);
-                    events.Add((now + Length(legs) / vel, () => probeState |= 1));
+                    events.Add((now + Length(legs) / vel, axes.Take(3).ToArray(), () => probeState |= 1));
                 }
             }
             for (int d = 0; d < 3; d++)

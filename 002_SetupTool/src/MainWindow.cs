@@ -31,6 +31,8 @@ namespace SetupTool
         private readonly TextBox axis = new TextBox { Width = 30, Text = "1" };
         private readonly TextBox target = new TextBox { Width = 60, Text = "10" };
         private readonly TextBox velocity = new TextBox { Width = 60, Text = "50" };
+        private readonly TextBox acceleration = new TextBox { Width = 60, Text = "500" };
+        private readonly TextBox jerk = new TextBox { Width = 60, Text = "5000" };
         private readonly TextBox paraIndex = new TextBox { Width = 40 };
         private readonly ComboBox paraType = new ComboBox { ItemsSource = Enum.GetValues(typeof(ConfigDataType)), SelectedIndex = (int)ConfigDataType.type_int };
         private readonly TextBox paraValue = new TextBox { Width = 80 };
@@ -50,7 +52,7 @@ namespace SetupTool
             overlay.ShowToCanvas = canvas.InvalidateVisual;
             StackPanel panel = new StackPanel();
             panel.Children.Add(Row(Label("Address"), address, Label("Port"), port, Button("Connect", Connect)));
-            panel.Children.Add(Row(Label("Axis"), axis, Label("Target"), target, Label("Velocity"), velocity, Button("Test move", TestMove)));
+            panel.Children.Add(Row(Label("Axis"), axis, Label("Target"), target, Label("Velocity"), velocity, Label("Acceleration"), acceleration, Label("Jerk"), jerk, Button("Test move", TestMove)));
             panel.Children.Add(Row(Label("Parameter"), paraIndex, paraType, paraValue, Button("Set", SetParameter)));
             Grid chart = new Grid();
             chart.Children.Add(canvas);
@@ -76,8 +78,24 @@ namespace SetupTool
             return button;
         }
 
+        /// <summary>
+        /// Says in the status line that the field cannot be read, when read is false.
+        /// </summary>
+        private bool Readable(bool read, string field)
+        {
+            if (!read)
+            {
+                state.Text = "Cannot read the " + field;
+            }
+            return read;
+        }
+
         private void Connect()
         {
+            if (!Readable(ushort.TryParse(port.Text, out _), "port"))
+            {
+                return;
+            }
             tcp.DisConnect();
             tcp = new TCP(address.Text, port.Text);
             state.Text = tcp.Connect() ? "Connected to " + tcp.IP : "Cannot connect to " + address.Text + ":" + port.Text;
@@ -89,12 +107,20 @@ namespace SetupTool
         /// </summary>
         private async void TestMove()
         {
-            ushort number = ushort.Parse(axis.Text);
+            CultureInfo c = CultureInfo.InvariantCulture;
+            if (!Readable(ushort.TryParse(axis.Text, out ushort number), "axis") || !Readable(double.TryParse(target.Text, c, out double to), "target")
+                || !Readable(float.TryParse(velocity.Text, c, out float vel), "velocity") || !Readable(float.TryParse(acceleration.Text, c, out float acc), "acceleration")
+                || !Readable(float.TryParse(jerk.Text, c, out float jerkRate), "jerk"))
+            {
+                return;
+            }
             JogDebugDataSet_Pos move = new JogDebugDataSet_Pos
             {
                 collect_period = collectPeriod,
-                target_location = double.Parse(target.Text, CultureInfo.InvariantCulture),
-                motion_vel = float.Parse(velocity.Text, CultureInfo.InvariantCulture),
+                target_location = to,
+                motion_vel = vel,
+                motion_acc = acc,
+                motion_jerk = jerkRate,
                 enable_config = new[] { (byte)(1 << (number - 1)) }.Concat(recorded).ToArray(),
             };
             JogDataList record = null;
@@ -139,11 +165,20 @@ namespace SetupTool
         {
             ConfigDataType type = (ConfigDataType)paraType.SelectedItem;
             CultureInfo c = CultureInfo.InvariantCulture;
+            float single = 0;
+            double number = 0;
+            long whole = 0;
+            bool value = type == ConfigDataType.type_string || (type == ConfigDataType.type_float ? float.TryParse(paraValue.Text, c, out single)
+                : type == ConfigDataType.type_double ? double.TryParse(paraValue.Text, c, out number) : long.TryParse(paraValue.Text, c, out whole));
+            if (!Readable(ushort.TryParse(paraIndex.Text, out ushort index), "parameter index") || !Readable(value, "parameter value"))
+            {
+                return;
+            }
             byte[] values = type == ConfigDataType.type_string ? Encoding.UTF8.GetBytes(paraValue.Text)
-                : type == ConfigDataType.type_float ? BitConverter.GetBytes(float.Parse(paraValue.Text, c))
-                : type == ConfigDataType.type_double ? BitConverter.GetBytes(double.Parse(paraValue.Text, c))
-                : BitConverter.GetBytes(long.Parse(paraValue.Text, c)).Take(type < ConfigDataType.type_short ? 1 : type < ConfigDataType.type_int ? 2 : 4).ToArray();
-            SetPropAction action = new SetPropAction(new ParaType(ushort.Parse(paraIndex.Text), (ushort)type) { Values = values });
+                : type == ConfigDataType.type_float ? BitConverter.GetBytes(single)
+                : type == ConfigDataType.type_double ? BitConverter.GetBytes(number)
+                : BitConverter.GetBytes(whole).Take(type < ConfigDataType.type_short ? 1 : type < ConfigDataType.type_int ? 2 : 4).ToArray();
+            SetPropAction action = new SetPropAction(new ParaType(index, (ushort)type) { Values = values });
             state.Text = "Set parameter: " + Carry(action);
         }
 

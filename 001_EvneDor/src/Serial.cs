@@ -17,7 +17,7 @@ namespace EvneDor
         string _port;
         int _parity;
         /// <summary>
-        /// Only open assigns this, and only on a path that finishes without an exception.
+        /// open sets this when it finishes without an exception, and close clears it.
         /// </summary>
         public bool connected=false;
 
@@ -58,12 +58,22 @@ namespace EvneDor
                     _serialPort.ReadTimeout = 500;  // 타임아웃 추가
                     _serialPort.WriteTimeout = 500;  // TimeOut
 
-                    _serialPort.Open();
-                    // One WHO line is sent and one reply line is awaited. If nothing arrives
-                    // within 500 ms, ReadLine throws and control jumps to the catch below, so the
-                    // remaining ports are not probed.
-                    _serialPort.WriteLine("WHO");
-                    string line = _serialPort.ReadLine().Trim();
+                    string line;
+                    try
+                    {
+                        _serialPort.Open();
+                        // One WHO line is sent and one reply line is awaited. A port that cannot
+                        // be opened, or gives nothing within 500 ms, is closed and the next one is
+                        // probed.
+                        _serialPort.WriteLine("WHO");
+                        line = _serialPort.ReadLine().Trim();
+                    }
+                    catch (Exception ex)
+                    {
+                        _serialPort.Close();
+                        Logs.ErrorLog(port + ": " + ex.Message);
+                        continue;
+                    }
 
                     if (line.Contains("lh_device"))
                     {
@@ -95,6 +105,7 @@ namespace EvneDor
             {
                 _serial.Close();
             }
+            connected = false;
             Logs.WorkLog("close()");
         }
         /// <summary>

@@ -99,10 +99,10 @@ namespace SetupTool.LHChart
 
         private void DrawingCanvas_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            if (drawingCanvas.AllDatas.Count == 0)
-                return;
             isMouseDown = false;
             mMode = MouseMode.VIEW;
+            if (drawingCanvas.AllDatas.Count == 0)
+                return;
             endupX = e.GetPosition(this).X;
             // Clamp the release point to the plot area so the computed indices stay within the
             // visible range.
@@ -156,6 +156,12 @@ namespace SetupTool.LHChart
                 // ShowToCanvas is invoked without a null check, so it must be assigned before the
                 // user zooms or right-clicks.
                 ShowToCanvas();
+            }
+            else
+            {
+                // Nothing is zoomed, so the selection box is removed.
+                RemoveVisual(rectVisual);
+                InvalidateVisual();
             }
             isMouseMoved = false;
         }

@@ -79,15 +79,14 @@ namespace EvneDor
             if (this.data_type == 4)
             {
                 this.data_b = new List<byte[]>();
-                int num = this.type_length;
                 // Cuts the buffer into type_length-byte items: 12 bytes with type_length 4 give
                 // three 4-byte arrays. data.Length must be a multiple of type_length, or the last
                 // item reads past the end and throws. type_length must be positive for the loop to
                 // advance.
-                for (int i = 0; i < data.Length; i += num)
+                for (int i = 0; i < data.Length; i += this.type_length)
                 {
                     byte[] newItem = new byte[this.type_length];
-                    for (int j = 0; j < num; j++)
+                    for (int j = 0; j < this.type_length; j++)
                     {
                         newItem[j] = data[i + j];
                     }

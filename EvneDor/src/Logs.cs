@@ -23,19 +23,18 @@ namespace EvneDor
             {
                 write_lock = new object();
             }
-            string ExceptionFilePath = PATH;
-            if (ExceptionFilePath == null)
+            if (PATH == null)
             {
                 return;
             }
             {
                 lock (write_lock)
                 {
-                    Directory.CreateDirectory(ExceptionFilePath);
+                    Directory.CreateDirectory(PATH);
                     // The name holds only the day of month, so a message on the 7th goes to
                     // Log_7.txt, or Work_7.txt, and is appended to whatever that file already
                     // contains.
-                    using (StreamWriter txtfile = new StreamWriter(Path.Combine(ExceptionFilePath, logFile + DateTime.Today.Day + ".txt"), true))
+                    using (StreamWriter txtfile = new StreamWriter(Path.Combine(PATH, logFile + DateTime.Today.Day + ".txt"), true))
                     {
                         try
                         {

@@ -117,9 +117,8 @@ namespace EvneDor
             string recv = null;
             try
             {
-                var pp = _serial.ReadLine();
-                Logs.WorkLog("Read:" + pp);
-                recv = pp;
+                recv = _serial.ReadLine();
+                Logs.WorkLog("Read:" + recv);
             }catch(Exception ex)
             {
                 Logs.ErrorLog("Read:" + ex.ToString());

@@ -185,10 +185,9 @@ namespace SetupTool.LHChart
                     {
                         stopwatch.Stop();
                     }
-                    long ts = stopwatch.ElapsedTicks;
                     // The readout is drawn only when more than MIN_TIME ticks passed since the
                     // previous qualifying move, so fast movement skips redraws.
-                    if (ts > MIN_TIME)
+                    if (stopwatch.ElapsedTicks > MIN_TIME)
                     {
                         PolyText(mX);
                     }
@@ -221,11 +220,10 @@ namespace SetupTool.LHChart
             clickTimes++;
             DispatcherTimer timer = new DispatcherTimer();
             timer.Interval = new TimeSpan(0, 0, 0, 0, 300);
-            EventHandler Tick = new EventHandler((object s, EventArgs e1) => {
+            timer.Tick += (s, e1) => {
                 timer.IsEnabled = false;
                 clickTimes = 0;
-            });
-            timer.Tick += Tick;
+            };
             timer.IsEnabled = true;
             if (clickTimes % 2 == 0)
             {
@@ -443,8 +441,7 @@ namespace SetupTool.LHChart
                 int tryIndex = 0;
                 // A trailing digit is taken as a 1-based axis number for App.GetAxisName;
                 // otherwise the raw title replaces the label.
-                bool res= int.TryParse(drawingCanvas.AllDatas[n].Title.Substring(drawingCanvas.AllDatas[n].Title.Length-1, 1),out tryIndex);
-                if (res)
+                if (int.TryParse(drawingCanvas.AllDatas[n].Title.Substring(drawingCanvas.AllDatas[n].Title.Length-1, 1),out tryIndex))
                 {
                     tempTitle = App.GetAxisName(tryIndex - 1) + tempTitle;
                 }

@@ -379,7 +379,7 @@ namespace SetupTool.LHChart
             Pen p = new Pen(Brushes.Transparent, 3);
             p.Freeze();
             FormattedText[] text = new FormattedText[drawingCanvas.AllDatas.Count];
-            double increasedX = 15;
+            double increasedY = 15;
             for (int n = 0; n < drawingCanvas.AllDatas.Count; n++)
             {
                 // Each curve is read at the same pixel column, offset by its own StartIndex.
@@ -458,14 +458,14 @@ namespace SetupTool.LHChart
                 // the left of the line.
                 if ((xSite + text[n].Width) < (x0 + mWidth))
                 {
-                    dc.DrawRectangle(new SolidColorBrush(Color.FromArgb(200, 0, 0x96, 0xb3)), p, new Rect(new Point(xSite, ((n + 1) * y0 + n * increasedX)), new Point(xSite + text[n].Width, (n + 1) * y0 + n * increasedX + text[n].Height)));
-                    dc.DrawText(text[n], new Point(xSite, ((n + 1) * y0 + n * increasedX)));
+                    dc.DrawRectangle(new SolidColorBrush(Color.FromArgb(200, 0, 0x96, 0xb3)), p, new Rect(new Point(xSite, ((n + 1) * y0 + n * increasedY)), new Point(xSite + text[n].Width, (n + 1) * y0 + n * increasedY + text[n].Height)));
+                    dc.DrawText(text[n], new Point(xSite, ((n + 1) * y0 + n * increasedY)));
                 }
                 else
                 {
                     text[n] = new FormattedText(" " + tempTitle.PadRight(10, ' ') + "   纵坐标:" + drawingCanvas.AllDatas[n].RtData[tempPosition] + "  横坐标:" + drawingCanvas.XData[tempPosition], new CultureInfo("zh-CHS", false), FlowDirection.LeftToRight, new Typeface("Microsoft YaHei"), 15, Brushes.White);
-                    dc.DrawRectangle(new SolidColorBrush(Color.FromArgb(200, 0, 0x96, 0xb3)), p, new Rect(new Point((xSite - text[n].Width), ((n + 1) * y0 + n * increasedX)), new Point((xSite), (n + 1) * y0 + n * increasedX + text[n].Height)));
-                    dc.DrawText(text[n], new Point(xSite - text[n].Width, ((n + 1) * y0 + n * increasedX)));
+                    dc.DrawRectangle(new SolidColorBrush(Color.FromArgb(200, 0, 0x96, 0xb3)), p, new Rect(new Point((xSite - text[n].Width), ((n + 1) * y0 + n * increasedY)), new Point((xSite), (n + 1) * y0 + n * increasedY + text[n].Height)));
+                    dc.DrawText(text[n], new Point(xSite - text[n].Width, ((n + 1) * y0 + n * increasedY)));
                 }
 
             }

@@ -8,9 +8,9 @@ namespace SetupTool.Model
     public sealed class SetPropAction : MoveAction
     {
         public EvneDor.ParaType setPara;
-        public SetPropAction(EvneDor.ParaType ox) : base(CmmProcType.SetPro)
+        public SetPropAction(EvneDor.ParaType para) : base(CmmProcType.SetPro)
         {
-            setPara = ox;
+            setPara = para;
         }
     }
 }
